@@ -48,6 +48,30 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Internal
             return GetRunnableMappedTaskRef((RunnableValue)((IAutomationBaseInternal)runnable).Entity, rte, out taskRef);
         }
 
+        public static bool GetRunnableMappedTaskRef(RunnableValue runnable, IRte rte, out string taskRef)
+        {
+            taskRef = string.Empty;
+            if (runnable == null)
+            {
+                return false;
+            }
+            string runnableRef = (string)runnable.QualifiedName;
+            foreach (ISwComponentInstance currentSwInstance in rte.SwComponentInstance)
+            {
+                foreach (IRunnableEntityMapping currMapping in currentSwInstance.RunnableEntityMapping)
+                {
+                    // The first mapping of this runnable that names a task wins; mappings without
+                    // a task reference are skipped, so taskRef stays empty when none names one.
+                    if (runnableRef == currMapping.RunnableRef && !string.IsNullOrEmpty(currMapping.MappedToTaskRef))
+                    {
+                        taskRef = currMapping.MappedToTaskRef;
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         internal static int CountRunnablesInTask(string taskRef, IRte rte)
         {
             List<string> runnableRefs = new List<string>();
