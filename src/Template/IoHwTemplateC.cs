@@ -135,7 +135,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
             foreach (var kvp in Tokens.SignalMapping.Values) {
                 if (kvp.NeedsVariable)
                 {
-                    if (kvp.Scaling.IsUsed && kvp.Scaling.Direction == EnumDirection.INPUT)
+                    if (kvp.Scaling.IsUsed && kvp.Scaling.Direction == IoHwScalingAttributes.ScalingEnum.PhyToIn)
                     {
                         // For input-direction scaling on an output signal, the global holds the
                         // internal-type value. In every other case it holds the physical type. The
@@ -312,7 +312,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
                                         continue;
                                     if (signalAttr.Scaling.IsUsed)
                                     {
-                                        if (signalAttr.Scaling.Direction == EnumDirection.INPUT)
+                                        if (signalAttr.Scaling.Direction == IoHwScalingAttributes.ScalingEnum.PhyToIn)
                                         {
                                             if (!string.IsNullOrEmpty(signalAttr.Operation) && signalAttr.Direction == EnumDirection.OUTPUT)
                                             {
@@ -1570,7 +1570,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
         {
             if (attr.Scaling.IsUsed)
             {
-                if (attr.Scaling.Direction == EnumDirection.INPUT)
+                if (attr.Scaling.Direction == IoHwScalingAttributes.ScalingEnum.PhyToIn)
                 {
                     if (attr.Direction == EnumDirection.OUTPUT)
                     {
