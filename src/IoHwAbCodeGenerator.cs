@@ -841,9 +841,9 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                         // Only the opposite conversion is modelled, so it is inverted. For
                         // internal = phys * Lsb + Offset in that direction, the reverse is phys =
                         // internal / Lsb - Offset / Lsb; Lsb 0.5 and Offset 2 give Factor 2 and
-                        // Offset 4. A zero Lsb yields infinity rather than an exception.
+                        // Offset -4. A zero Lsb yields infinity rather than an exception.
                         item.Factor = 1 / sysdeskConversion.Lsb;
-                        item.Offset = sysdeskConversion.Offset / sysdeskConversion.Lsb;
+                        item.Offset = -sysdeskConversion.Offset / sysdeskConversion.Lsb;
                     }
                 }
             }
@@ -868,9 +868,9 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                     {
                         item.AuxVar = ++auxvar;
                         // Same inversion for outputs when only the physical-to-internal conversion
-                        // is modelled; Lsb 0.25 and Offset 1 give Factor 4 and Offset 4.
+                        // is modelled; Lsb 0.25 and Offset 1 give Factor 4 and Offset -4.
                         item.Factor = 1 / sysdeskConversion.Lsb;
-                        item.Offset = sysdeskConversion.Offset / sysdeskConversion.Lsb;
+                        item.Offset = -sysdeskConversion.Offset / sysdeskConversion.Lsb;
                     }
                 }
             }
