@@ -24,8 +24,6 @@ namespace IoHwAbExample
         public static int Main(string[] args)
         {
             var example = new ExampleProject();
-            EnvironmentManager.ApplicationType = "Example host";
-            EnvironmentManager.ProjectRoot = Environment.CurrentDirectory;
             if (args.Length > 0 && args[0] == "wizard")
             {
                 return RunWizard(example, args.Contains("--auto"));

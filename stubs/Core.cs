@@ -105,11 +105,11 @@ namespace torneTec.SystemDesk.Core
 
     public static class EnvironmentManager
     {
-        /// <summary>The kind of host application; set while a project is open.</summary>
-        public static string ApplicationType { get; set; }
+        /// <summary>The kind of host application.</summary>
+        public static string ApplicationType { get; set; } = "Stand-in host";
 
-        /// <summary>The folder of the open project.</summary>
-        public static string ProjectRoot { get; set; }
+        /// <summary>The folder of the open project: the current folder.</summary>
+        public static string ProjectRoot { get; set; } = Environment.CurrentDirectory;
     }
 
     public class HelpContext
