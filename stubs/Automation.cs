@@ -22,13 +22,13 @@ namespace torneTec.SystemDesk.Components.AutomationFacade
 
     public enum InterfaceClass { P, R }
 
-    public enum BasicSoftwareComponent { BasicSwComponent, Abstraction, Application }
+    public enum BasicSoftwareComponent { BasicSwComponent, Abstraction }
 
     public enum LibraryLinkState { Linked, IntactCopy, Detached }
 
     public enum OperationAccessType { Direct }
 
-    public enum CodeType { SourceCode, ObjectCode }
+    public enum CodeType { SourceCode }
 
     public interface IAutomationBase
     {
@@ -48,7 +48,7 @@ namespace torneTec.SystemDesk.Components.AutomationFacade
     }
 
     /// <summary>The application object of the stand-in host.</summary>
-    public class Application : IApplication
+    public class HostApplication : IApplication
     {
         public int VersionMajorNumber { get { return 1; } }
         public int VersionMinorNumber { get { return 0; } }

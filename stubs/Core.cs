@@ -11,7 +11,7 @@ namespace torneTec.SystemDesk.Core
 
     public enum DialogFormat { PopupBox, MessageBar, Popup, Extended }
 
-    public enum DialogResultCode { None, Yes, No }
+    public enum DialogResultCode { Yes, No }
 
     public class MessageParameter
     {

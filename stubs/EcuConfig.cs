@@ -432,12 +432,6 @@ namespace torneTec.SystemDesk.Entities.EcuConfigurations
             return (T)(object)module;
         }
 
-        /// <summary>The module configuration of the module that the interface T defines, or null.</summary>
-        public T GetModule<T>() where T : class
-        {
-            return FindModule(DefinitionRefOf(typeof(T))) as T;
-        }
-
         public Module FindModule(string definitionRef)
         {
             return Modules.FirstOrDefault(m => m.DefinitionRef == definitionRef);

@@ -126,11 +126,6 @@ namespace torneTec.SystemDesk.Entities.EntityFoundation.Collections
             item.Owner = owner;
             base.InsertItem(index, item);
         }
-
-        public T Item(string name)
-        {
-            return this.FirstOrDefault(e => (e as INamedEntity).Name == name);
-        }
     }
 
     public static class OwnedMembersExtension
@@ -157,7 +152,7 @@ namespace torneTec.SystemDesk.Entities.SoftwareSystems
 
         public ArSystem System { get; private set; }
 
-        public Components.AutomationFacade.IApplication Application { get; } = new Components.AutomationFacade.Application();
+        public Components.AutomationFacade.IApplication Application { get; } = new Components.AutomationFacade.HostApplication();
 
         public override IEnumerable<BaseElement> OwnedElements
         {
@@ -244,7 +239,7 @@ namespace torneTec.SystemDesk.Entities.SoftwareSystems
         }
     }
 
-    public enum SwcKind { BasicSwComponent, Abstraction, Application }
+    public enum SwcKind { BasicSwComponent, Abstraction }
 
     public enum LinkState { Linked, IntactCopy, Detached }
 

@@ -88,5 +88,31 @@ namespace IoHwAbTests
             Assert.Equal(new[] { "InfoSkipSignalGeneration" }, Jobs.Logged());
             Assert.Equal(1, example.IoHwAb.IoHwAbSignal.SenderReceiver.Count);
         }
+
+        [Fact]
+        public void UnresolvedReferenceIsAskedFirstAndNoSkips()
+        {
+            ExampleProject example = Jobs.NewProject();
+            Jobs.Select(example, example.Speed);
+            Jobs.SpeedSignal(example).DataElementRef[0] = "/System/Gone";
+            bool wizardOpened = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                wizardOpened |= Application.OpenForms.OfType<torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation.PortSelectWizard>().Any();
+                Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "IoHwAbPlugin");
+                if (question != null)
+                {
+                    timer.Stop();
+                    question.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "No").PerformClick();
+                }
+            };
+            timer.Start();
+            IoHwAbConfigGenerator.GenerateOrUpdateSignals(PluginMessageMode.Interactive, example.IoHwAb, example.ModuleConfig);
+            timer.Dispose();
+
+            Assert.False(wizardOpened);
+            Assert.Equal(new[] { "ErrReferencesNotResolved", "InfoSkipSignalGeneration" }, Jobs.Logged());
+        }
     }
 }
