@@ -1631,7 +1631,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
         /// </summary>
         /// <param name="args">Arguments</param>
         /// <returns>String of runnable arguments</returns>
-        private string RunnableSignature(IEnumerable<ParameterAttribute> args = null)
+        protected string RunnableSignature(IEnumerable<ParameterAttribute> args = null)
         {
             // With no arguments the signature is "void", as C requires for an empty parameter
             // list.

@@ -14,22 +14,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
     /// Class to produce the template output
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "10.0.0.0")]
-    public class IoHwTemplateH : IoHwTemplateCBase
+    public class IoHwTemplateH : IoHwTemplateC
     {
-        #region Properties
-
-        /// <summary>
-        /// IoHwAb tokens
-        /// </summary>
-        public IoHwTokens Tokens { get; private set; }
-
-        #endregion
-
         #region C'tor
 
         public IoHwTemplateH(IoHwTokens tokens)
+            : base(tokens)
         {
-            Tokens = tokens;
         }
 
         #endregion
@@ -38,7 +29,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
         /// <summary>
         /// Create the template output
         /// </summary>
-		public virtual string TransformText()
+		public override string TransformText()
         {
 			this.Write("/**************************************************************************************************\\\r\n *** System              : ");
 			this.Write(this.ToStringHelper.ToStringWithCulture(Tokens.System.Name));
@@ -326,28 +317,6 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
 			this.Write("_H_*/\r\n/*----------------------------------------------------------------------------*\\\r\n END OF FILE\r\n\\*----------------------------------------------------------------------------*/\r\n");
 			return this.GenerationEnvironment.ToString();
 		}
-
-        /// <summary>
-        /// Runnable func signature, built as in the code file
-        /// </summary>
-        /// <param name="args">Arguments</param>
-        /// <returns>String of runnable arguments</returns>
-        private string RunnableSignature(IEnumerable<ParameterAttribute> args = null)
-        {
-            if (args == null || args.Count() == 0) return "void";
-
-            var signature = string.Empty;
-            foreach (var m in args)
-            {
-                var reference = string.Empty;
-                if (signature.Length > 0) signature += ", ";
-                if (m.Const && m.Reference) signature += "const ";
-                if (m.Reference) reference = "*";
-
-                signature += m.Type + " " + reference + m.Name;
-            }
-            return signature;
-        }
 
         #endregion
     }
