@@ -801,9 +801,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                     {
                         if (age < 0.0)
                         {
-                            // Reports the sender-receiver variable, which is null when a
-                            // client-server signal reaches this branch.
-                            new WarnAgeNotSet(sr, iohw.IoHwAbGeneral.DefaultSampleFunctionSampleTime).Submit();
+                            new WarnAgeNotSet((IModuleContainer)item, iohw.IoHwAbGeneral.DefaultSampleFunctionSampleTime).Submit();
                         }
                         else if ((Math.Abs(age) < Double.Epsilon) && (sr != null))
                         {
