@@ -91,5 +91,17 @@ namespace IoHwAbTests
             Assert.Equal(Jobs.SpeedSignal(example).SignalGroupRef, second.SignalGroupRef);
             Assert.Contains("ErrGroupInMultipleFunctions", Jobs.Logged());
         }
+
+        [Fact]
+        public void ClientServerSignalWithoutAgeOrFunctionIsReportedAndDefaultGrouped()
+        {
+            ExampleProject example = Jobs.NewProject();
+            Jobs.Select(example, example.SetLamp);
+            Jobs.Lamp(example).SampleFunctionRef = "";
+            Jobs.GenerateGroups(example);
+
+            Assert.Equal(new[] { "ErrNotAssignedFunction", "WarnAgeNotSet" }, Jobs.Logged().Take(2));
+            Assert.Equal("/EcuConfig/IoHwAb/Default_Group_Out", Jobs.Lamp(example).SignalGroupRef);
+        }
     }
 }
