@@ -46,7 +46,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
         /// </summary>
         public static IIoHwAb GenerateAbstractionCode(IIoHwAb iohw, IModuleConfiguration moduleConfig, string workingDir, IOs os, IRte rte, IDap dap = null, IDio dio = null) {
             IoHwAbCodeGenerator generator = new IoHwAbCodeGenerator(iohw, moduleConfig, os, rte) { WorkingDir = workingDir };
-            generator.GenerateAbstractionCode();
+            if (generator.Success)
+            {
+                generator.GenerateAbstractionCode();
+            }
             return iohw;
         }
     

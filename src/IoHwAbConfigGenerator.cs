@@ -79,6 +79,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             // The generator is built before the arguments are checked, so a missing module
             // configuration submits its error even when no signals are generated afterwards.
             IoHwAbConfigGenerator generator = new IoHwAbConfigGenerator(iohw, moduleConfig, messageMode);
+            if (!generator.Success)
+            {
+                return iohw;
+            }
             List<IAutomationBase> elements = null;
             if (args != null)
             {
@@ -128,6 +132,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         public static IIoHwAb GenerateAbstractionComponent(PluginMessageMode messageMode, IIoHwAb iohw, IModuleConfiguration moduleConfig)
         {
             IoHwAbConfigGenerator generator = new IoHwAbConfigGenerator(iohw, moduleConfig, messageMode);
+            if (!generator.Success)
+            {
+                return iohw;
+            }
 
             generator.GenerateAbstractionComponent();
             
@@ -156,6 +164,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             }
 
             IoHwAbConfigGenerator generator = new IoHwAbConfigGenerator(iohw, moduleConfig, messageMode, rte, ios);
+            if (!generator.Success)
+            {
+                return new List<IModule> { (IModule)iohw };
+            }
 
             // Groups must be settled before task references, because UpdateTaskReferences writes
             // OsTaskRef onto the groups that signals reference here.
@@ -184,7 +196,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             createdPorts = new Dictionary<IModuleContainer, IPortValue>();
 
             // Construction never throws on a bad configuration; callers must check Success, and
-            // the static entry points go on even when it is false.
+            // the static entry points stop when it is false.
             Success = InitializeAutomationVars(moduleConfig);
         }
 

@@ -81,6 +81,16 @@ namespace IoHwAbTests
         }
 
         [Fact]
+        public void WithoutModuleConfigurationWritesNothing()
+        {
+            ExampleProject example = WithSignalPorts();
+            IoHwAbCodeGenerator.GenerateAbstractionCode(example.IoHwAb, null, dir, example.Os, example.Rte, example.Dap, example.Dio);
+
+            Assert.Equal("ErrNotSelectedModule", Jobs.Logged().Last());
+            Assert.False(Directory.Exists(dir));
+        }
+
+        [Fact]
         public void DapSignalWithoutFunctionNameWritesNothing()
         {
             ExampleProject example = WithSignalPorts();

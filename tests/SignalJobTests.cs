@@ -65,5 +65,18 @@ namespace IoHwAbTests
             Assert.Equal(new[] { "InfoSkipSignalGeneration" }, Jobs.Logged());
             Assert.Equal(1, example.IoHwAb.IoHwAbSignal.SenderReceiver.Count);
         }
+
+        [Fact]
+        public void WithoutModuleConfigurationTheJobsOnlyReportIt()
+        {
+            ExampleProject example = Jobs.NewProject();
+            IoHwAbConfigGenerator.GenerateOrUpdateSignals(PluginMessageMode.Batch, example.IoHwAb, null, ExampleProject.Elements(example.Speed));
+            IoHwAbConfigGenerator.GenerateAbstractionComponent(PluginMessageMode.Batch, example.IoHwAb, null);
+
+            Assert.Equal(new object[] { example.IoHwAb },
+                IoHwAbConfigGenerator.GenerateOrUpdateSignalGroups(PluginMessageMode.Batch, example.IoHwAb, null, example.Os, example.Rte));
+            Assert.Equal(new[] { "ErrNotSelectedModule", "ErrNotSelectedModule", "ErrNotSelectedModule" }, Jobs.Logged());
+            Assert.Equal(0, example.IoHwAb.IoHwAbSignal.SenderReceiver.Count);
+        }
     }
 }
