@@ -780,9 +780,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                             if (age < 0.0)
                             {
                                 IIoHwAbSampleFunction func = iohw.GetReferenceTarget(cs.SampleFunctionRef) as IIoHwAbSampleFunction;
-                                // The result of this lookup is used without a null check, unlike
-                                // the sender-receiver branch.
-                                age = func.SampleTime;
+                                if (func != null)
+                                {
+                                    age = func.SampleTime;
+                                }
                             }
                         }
 

@@ -92,15 +92,18 @@ namespace IoHwAbTests
             Assert.Contains("ErrGroupInMultipleFunctions", Jobs.Logged());
         }
 
-        [Fact]
-        public void ClientServerSignalWithoutAgeOrFunctionIsReportedAndDefaultGrouped()
+        [Theory]
+        [InlineData("", "ErrNotAssignedFunction")]
+        [InlineData("/EcuConfig/IoHwAb/Gone", "WarnAgeNotSet")]
+        public void ClientServerSignalWithoutAgeOrFunctionIsReportedAndDefaultGrouped(string sampleFunctionRef, string firstMessage)
         {
             ExampleProject example = Jobs.NewProject();
             Jobs.Select(example, example.SetLamp);
-            Jobs.Lamp(example).SampleFunctionRef = "";
+            Jobs.Lamp(example).SampleFunctionRef = sampleFunctionRef;
             Jobs.GenerateGroups(example);
 
-            Assert.Equal(new[] { "ErrNotAssignedFunction", "WarnAgeNotSet" }, Jobs.Logged().Take(2));
+            Assert.Equal(firstMessage, Jobs.Logged()[0]);
+            Assert.Contains("WarnAgeNotSet", Jobs.Logged());
             Assert.Equal("/EcuConfig/IoHwAb/Default_Group_Out", Jobs.Lamp(example).SignalGroupRef);
         }
     }
