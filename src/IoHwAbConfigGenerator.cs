@@ -240,7 +240,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         private bool SelectElements(out List<IAutomationBase> elements)
         {
             elements = null;
-            Dictionary<IModuleContainer, string> unresolvedReferences = new Dictionary<IModuleContainer, string>();
+            List<KeyValuePair<IModuleContainer, string>> unresolvedReferences = new List<KeyValuePair<IModuleContainer, string>>();
             List<IInterfaceElementValue> potentialElements = new List<IInterfaceElementValue>();
 
             // Signals are walked from last to first, so the wizard receives preselected elements
@@ -263,9 +263,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                     }
                     else
                     {
-                        // Keyed by the signal, so a second unresolved reference on the same signal
-                        // throws on the duplicate key.
-                        unresolvedReferences.Add(sr, dataElementRef);
+                        unresolvedReferences.Add(new KeyValuePair<IModuleContainer, string>(sr, dataElementRef));
                     }
                 }
             }
@@ -287,7 +285,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                         }
                         else
                         {
-                            unresolvedReferences.Add(cs, operationRef);
+                            unresolvedReferences.Add(new KeyValuePair<IModuleContainer, string>(cs, operationRef));
                         }
                     }
                 }

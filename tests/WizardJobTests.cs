@@ -95,6 +95,7 @@ namespace IoHwAbTests
             ExampleProject example = Jobs.NewProject();
             Jobs.Select(example, example.Speed);
             Jobs.SpeedSignal(example).DataElementRef[0] = "/System/Gone";
+            Jobs.SpeedSignal(example).DataElementRef.Add("/System/AlsoGone");
             bool wizardOpened = false;
             var timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
@@ -113,6 +114,7 @@ namespace IoHwAbTests
 
             Assert.False(wizardOpened);
             Assert.Equal(new[] { "ErrReferencesNotResolved", "InfoSkipSignalGeneration" }, Jobs.Logged());
+            Assert.Equal(2, torneTec.SystemDesk.Core.RawMessage.Log[0].Children.Count);
         }
     }
 }
