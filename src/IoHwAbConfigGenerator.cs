@@ -1567,9 +1567,8 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
 
                     if (sr != null)
                     {
-                        // Only the first reference decides the port, and it must resolve; an
-                        // unresolved first reference throws here.
-                        DataElementValue de = (DataElementValue)iohw.GetReferenceTarget(sr.DataElementRef[0]);
+                        // Only the first reference that resolves decides the port.
+                        DataElementValue de = sr.DataElementRef.Select(r => iohw.GetReferenceTarget(r)).OfType<DataElementValue>().First();
                         BaseElement sri = de.Owner.Owner;
                         portOwnerName = ((INamedEntity)sri).Name;
                         portOwnerContainerName = ((INamedEntity)sri.Owner).Name;
@@ -1577,7 +1576,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
 
                     if (cs != null)
                     {
-                        OperationValue op = (OperationValue)iohw.GetReferenceTarget(cs.OperationRef[0]);
+                        OperationValue op = cs.OperationRef.Select(r => iohw.GetReferenceTarget(r)).OfType<OperationValue>().First();
                         BaseElement csi = op.Owner.Owner;
                         portOwnerName = ((INamedEntity)csi).Name;
                         portOwnerContainerName = ((INamedEntity)csi.Owner).Name;
@@ -1610,9 +1609,9 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                             usedPorts.Add(currentPort);
                         }
 
-                        // Throws if the same signal arrives twice, which happens when it
-                        // references several elements on the same source port.
-                        createdPorts.Add(signal, currentPort);
+                        // The same signal arrives again when it references several elements
+                        // on the same source port, and keeps its port.
+                        createdPorts[signal] = currentPort;
 
                         if (sr != null)
                         {
@@ -1714,15 +1713,15 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             {
                 if (String.IsNullOrEmpty(reference))
                 {
-                    // An empty or unresolved reference ends the whole loop and the remaining
-                    // references are not handled.
-                    return;
+                    // An empty or unresolved reference is skipped and the remaining references
+                    // are handled.
+                    continue;
                 }
 
                 OperationValue ope = iohw.GetReferenceTarget(reference) as OperationValue;
                 if (ope == null)
                 {
-                    return;
+                    continue;
                 }
 
                 torneTec.SystemDesk.Entities.SoftwareSystems.Interface.ClientServerInterfaceValue owner = ope.Owner as torneTec.SystemDesk.Entities.SoftwareSystems.Interface.ClientServerInterfaceValue;
@@ -1745,13 +1744,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             {
                 if (String.IsNullOrEmpty(reference))
                 {
-                    return;
+                    continue;
                 }
 
                 DataElementValue dataElement = iohw.GetReferenceTarget(reference) as DataElementValue;
                 if (dataElement == null)
                 {
-                    return;
+                    continue;
                 }
 
                 torneTec.SystemDesk.Entities.SoftwareSystems.Interface.SenderReceiverInterfaceValue owner = dataElement.Owner as torneTec.SystemDesk.Entities.SoftwareSystems.Interface.SenderReceiverInterfaceValue;

@@ -1,8 +1,11 @@
 using System.Linq;
 using IoHwAbExample;
 using torneTec.CmnEcuConfigBaseServices;
+using torneTec.SystemDesk.Entities.EntityFoundation.TypedElements;
 using torneTec.SystemDesk.Entities.SoftwareSystems;
 using torneTec.SystemDesk.Entities.SoftwareSystems.Common;
+using torneTec.SystemDesk.Entities.SoftwareSystems.Interface;
+using torneTec.SystemDesk.Entities.SoftwareSystems.InterfaceElements;
 using torneTec.SystemDesk.Entities.SoftwareSystems.InternalBehaviour;
 using Xunit;
 
@@ -87,6 +90,23 @@ namespace IoHwAbTests
             Assert.Equal(new[] { "P_SensorSwc_RP_Speed" }, swc.Ports.Select(p => p.Name));
             Assert.Equal(new[] { "IoHwAb_Default_Function_In" }, swc.InternalBehaviors.Single().Runnables.Select(r => r.Name));
             Assert.Empty(swc.InternalBehaviors.Single().RteEvents);
+        }
+
+        [Fact]
+        public void SignalWithSeveralReferencesTakesThePortOfTheFirstThatResolves()
+        {
+            ExampleProject example = SelectAll();
+            var speedValue = (SenderReceiverInterfaceValue)example.Speed.Owner;
+            var limit = new DataElementPrototype { Name = "Limit", DataType = example.Speed.DataType };
+            ((SenderReceiverInterfaceType)speedValue.LibraryElementLink).DataElements.Add(limit);
+            speedValue.DataElements.Add(new DataElementValue { Name = "Limit", Prototype = limit });
+            Jobs.SpeedSignal(example).DataElementRef.Insert(0, "/System/Gone");
+            Jobs.SpeedSignal(example).DataElementRef.Add(speedValue.DataElements[1].QualifiedName);
+            Jobs.GenerateComponent(example);
+
+            AtomicSwcValue swc = IoHwAbSwc(example);
+            Assert.Equal(new[] { "P_SensorSwc_RP_Speed", "P_SensorSwc_RP_Lamp" }, swc.Ports.Select(p => p.Name));
+            Assert.Equal(new[] { "Speed", "Limit" }, swc.InternalBehaviors.Single().Runnables.Single(r => r.Name == "IoHwAb_Default_Function_In").DataAccesses.Select(a => a.AssociatedElement.Name));
         }
 
         [Fact]
