@@ -503,10 +503,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 IOperationValue op = item as IOperationValue;
                 if (op != null)
                 {
-                    // Operations must be required, have exactly one argument that is not Out, and
-                    // that argument's type must be resolved and unstructured.
+                    // Operations must be required, have exactly one argument that is not InOut,
+                    // and that argument's type must be resolved and unstructured.
                     isCompatible = op.IsRequired && (op.Arguments.Count == 1) && 
-                        (op.Arguments.Elements[0].ArgumentMode != ArgumentMode.Out) &&
+                        (op.Arguments.Elements[0].ArgumentMode != ArgumentMode.InOut) &&
                         (op.Arguments.Elements[0].DataType != null) && (op.Arguments.Elements[0].DataType.StructElements.Count == 0);
                 }
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using IoHwAbExample;
 using torneTec.CmnEcuConfigBaseServices;
+using torneTec.SystemDesk.Entities.SoftwareSystems.InterfaceElements;
 using torneTec.SystemDesk.Plugins.BasicSw.IoHwAb;
 using Xunit;
 
@@ -53,6 +54,16 @@ namespace IoHwAbTests
             Assert.Single(Jobs.SpeedSignal(example).DataElementRef);
             Assert.Single(Jobs.Lamp(example).OperationRef);
             Assert.Equal(2, example.IoHwAb.IoHwAbSampleFunction.Count);
+        }
+
+        [Fact]
+        public void OperationWithAnOutArgumentGetsAnInputSignal()
+        {
+            ExampleProject example = Jobs.NewProject();
+            example.SetLamp.Arguments[0].ArgumentMode = ArgumentModeEnum.PIM_ARG_MODE_OUT;
+            Jobs.Select(example, example.SetLamp);
+
+            Assert.Equal(EnumDirection.INPUT, Jobs.Lamp(example).Direction);
         }
 
         [Fact]
