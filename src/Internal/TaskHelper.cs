@@ -22,9 +22,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Internal
             {
                 return false;
             }
-            // First throws when no runnable has this name, so the null check below does not cover
-            // a missing name.
-            var runnable = behaviour.Runnables.First(item => item.Name == runnableName);
+            var runnable = behaviour.Runnables.FirstOrDefault(item => item.Name == runnableName);
             if (runnable == null)
             {
                 return false;
@@ -39,7 +37,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Internal
             {
                 return false;
             }
-            // Unlike the entity overload, a missing name is handled by the null check below.
+            // As in the entity overload, a missing name is handled by the null check below.
             IRunnableValue runnable = behavior.Runnables.Item(runnableName);
             if (runnable == null)
             {
@@ -120,11 +118,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Internal
                 intf = rte.SwComponentInstance.AddNew(atomicSwComponent.Name);
             }
             IRunnableEntityMapping currRunnableMapping = null;
-            // Only the first mapping whose task equals taskRef is considered; if one exists,
-            // nothing is added, even when it belongs to another runnable.
+            // A mapping of this runnable to taskRef is kept; otherwise one is added.
             foreach (IRunnableEntityMapping currMapping in intf.RunnableEntityMapping)
             {
-                if (taskRef.Equals(currMapping.MappedToTaskRef))
+                if (taskRef.Equals(currMapping.MappedToTaskRef) && currMapping.RunnableRef == (string)((NamedEntity)((IAutomationBaseInternal)runnable).Entity).QualifiedName)
                 {
                     currRunnableMapping = currMapping;
                     break;
