@@ -476,7 +476,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
             if (e.Node != null && e.Action != TreeViewAction.Unknown)
             {
                 // Update the tree selection according to the information of the checkbox tree view.
-                this.filteredTree_Ports.SelectedNode = e.Node;
+                e.Node.TreeView.SelectedNode = e.Node;
 
                 CheckParentNode(e.Node.Parent);
                 CheckAllChildNodes(e.Node.Nodes, e.Node.Checked);
