@@ -6,8 +6,8 @@ using torneTec.SystemDesk.Libraries.BSWPluginBase;
 namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
 {
     /// <summary>
-    /// Message raised when a reference cannot be resolved; both constructors share the same module
-    /// numbers and message code and differ only in severity and link parameters.
+    /// Message raised when a reference cannot be resolved; both constructors share the same
+    /// severity, module numbers and message code and differ only in link parameters.
     /// </summary>
     public class InfoUnresolvedReference : RawMessage
     {
@@ -34,11 +34,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         }
 
         /// <summary>
-        /// This overload reports at Warning severity, not Info, and builds its link from the
-        /// container itself.
+        /// This overload builds its link from the container itself.
         /// </summary>
         public InfoUnresolvedReference(IModuleContainer signal, string reference)
-            : base(Severity.Warning)
+            : base(Severity.Info)
         {
             this.Initialize();
             this.AddParameter(reference);
