@@ -630,10 +630,8 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                         var sf = (IIoHwAbSampleFunction)this.iohw.GetReferenceTarget(sampleFunctionRef);
                         varAge = sf != null ? sf.SampleTime : 0;
                     }
-                    if (item.Group == null && age > varAge)
+                    if (item.Group == null && varAge > 0 && age > varAge)
                     {
-                        // Dividing by a zero varAge gives infinity, and casting it to int gives an
-                        // unspecified value.
                         var val = (int)(age / varAge);
                         if (val > 1)
                         {
