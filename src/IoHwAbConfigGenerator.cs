@@ -854,8 +854,8 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
 
                 ContainerBase groupB = (ContainerBase)group;
                 CustomStringAttribute csdirection = new CustomStringAttribute("Direction", direction.ToString());
-                // A further Direction attribute is added on every run, and existing ones are not
-                // checked first.
+                // The Direction attribute of an earlier run is replaced.
+                groupB.CustomStringAttributes.RemoveAll(csa => csa.Name.Equals("Direction"));
                 groupB.CustomStringAttributes.Add(csdirection);
 
                 // Add reference to group element
