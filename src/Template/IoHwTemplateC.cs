@@ -132,61 +132,61 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
 			
             }
             
-            foreach (var kvp in Tokens.SignalMapping.Values) {
-                if (kvp.NeedsVariable)
+            foreach (var signalAttr in Tokens.SignalMapping.Values) {
+                if (signalAttr.NeedsVariable)
                 {
-                    if (kvp.Scaling.IsUsed && kvp.Scaling.Direction == IoHwScalingAttributes.ScalingEnum.PhyToIn)
+                    if (signalAttr.Scaling.IsUsed && signalAttr.Scaling.Direction == IoHwScalingAttributes.ScalingEnum.PhyToIn)
                     {
                         // For input-direction scaling on an output signal, the global holds the
                         // internal-type value. In every other case it holds the physical type. The
                         // local auxiliary variable in the sample function uses the opposite type.
-                        if (!string.IsNullOrEmpty(kvp.Operation) && kvp.Direction == EnumDirection.OUTPUT)
+                        if (!string.IsNullOrEmpty(signalAttr.Operation) && signalAttr.Direction == EnumDirection.OUTPUT)
                         {
                     
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Scaling.InType));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Scaling.InType));
 			this.Write(" ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Variable));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Variable));
 
                         }
                         else
                         {
                     
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Scaling.PhyType));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Scaling.PhyType));
 			this.Write(" ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Variable));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Variable));
 
                         }
-                        if (kvp.ArrayElements > 0)
+                        if (signalAttr.ArrayElements > 0)
                         {
                         
 			this.Write("[");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.ArrayElements));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.ArrayElements));
 			this.Write("]");
 			
                         }
                         
 			this.Write(";\t\t/* ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Signal));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Signal));
 			this.Write(" (scaled) */\r\n");
 			
                     }
                     else
                     {
                     
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.VariableType));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.VariableType));
 			this.Write(" ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Variable));
-                        if (kvp.ArrayElements > 0)
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Variable));
+                        if (signalAttr.ArrayElements > 0)
                         {
                     
 			this.Write("[");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.ArrayElements));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.ArrayElements));
 			this.Write("]");
 			
                         }
                         
 			this.Write(";\t\t/* ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Signal));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Signal));
 			this.Write(" */\r\n");
 					
                     }
@@ -216,16 +216,16 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
 			
                 }
             }
-            foreach (var kvp in Tokens.SignalMapping.Values)
+            foreach (var signalAttr in Tokens.SignalMapping.Values)
             {
-                if (kvp.NeedsCounter)
+                if (signalAttr.NeedsCounter)
                 {
             
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.CounterType));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.CounterType));
 			this.Write(" ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Counter));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Counter));
 			this.Write(";\t\t/* ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Signal));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Signal));
 			this.Write(" */\r\n");
 			
                 }
@@ -259,15 +259,15 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
                         }
                     }
 
-                    foreach (var kvp in Tokens.SignalMapping.Values)
+                    foreach (var signalAttr in Tokens.SignalMapping.Values)
                     {
-                        if (kvp.NeedsCounter)
+                        if (signalAttr.NeedsCounter)
                         {
             
 			this.Write("\t");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Counter));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Counter));
 			this.Write(" = ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Counter));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Counter));
 			this.Write("_Init; \r\n");
 			
                         }
@@ -382,10 +382,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
                         // The index type is the smallest unsigned type that can reach the largest
                         // array in this function. For example, 300 elements need uint16 and 70000
                         // need uint32, because uint8 only counts up to 255.
-                        if (maxArrayElements > 255)
+                        if (maxArrayElements > byte.MaxValue)
                         {
                             indexType = "uint16";
-                            if (maxArrayElements > 65535)
+                            if (maxArrayElements > ushort.MaxValue)
                             {
                                 indexType = "uint32";
                             }
@@ -442,9 +442,6 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
 			this.Write(this.ToStringHelper.ToStringWithCulture(group.GetName()));
 			this.Write("();\r\n\t\r\n");
 			
-                        // This re-reads the same dictionary entry that was already fetched at the
-                        // top of the loop. It has no effect on attr.
-                        attr = Tokens.Groups[group];
                         foreach (var asset in attr.Signals)
                         {
                             if (Tokens.SignalMapping.ContainsKey(asset))
@@ -452,7 +449,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
                                 var signalAttr = Tokens.SignalMapping[asset];
                                 if (asset is ISenderReceiver)
                                 {
-                                    var port = asset as ISenderReceiver;
+                                    var sr = asset as ISenderReceiver;
                                     
 			this.Write(this.ToStringHelper.ToStringWithCulture(Indent));
 			this.Write("/* sample signal ");
@@ -478,8 +475,8 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
                                     }
                                     // The direction is wrapped as nullable because AccessorCall
                                     // emits nothing when it has no value. Here it is always set.
-                                    var direction = new Nullable<EnumDirection>(port.Direction);
-                                    if (port.Direction == EnumDirection.INPUT)
+                                    var direction = new Nullable<EnumDirection>(sr.Direction);
+                                    if (sr.Direction == EnumDirection.INPUT)
                                     {
                                         // For input signals with scaling, the order is: read the
                                         // device into the auxiliary variable, convert it with
@@ -898,14 +895,14 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
                 if (Tokens.SignalMapping.ContainsKey(cs))
                 {
                     var signalAttr = Tokens.SignalMapping[cs];
-                    var taskname = "IoHwAb_" + cs.GetName();
-                    var funcname = "IoHwAb_Task_" + cs.GetName();
-                    var runname = "Func_" + cs.GetName();
+                    var serverName = "IoHwAb_" + cs.GetName();
+                    var taskName = "IoHwAb_Task_" + cs.GetName();
+                    var runnableName = "Func_" + cs.GetName();
                     desc = "Server runnable for signal " + cs.GetName();
-                    RunnableCommentBlock(taskname, "void", desc, signalAttr.Arguments);
+                    RunnableCommentBlock(serverName, "void", desc, signalAttr.Arguments);
                     
 			this.Write("void ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(taskname));
+			this.Write(this.ToStringHelper.ToStringWithCulture(serverName));
 			this.Write("(");
 			this.Write(this.ToStringHelper.ToStringWithCulture(RunnableSignature(signalAttr.Arguments)));
 			this.Write(")\r\n{\r\n");
@@ -979,7 +976,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
 			this.Write("/* activate task */\r\n");
 			this.Write(this.ToStringHelper.ToStringWithCulture(Indent));
 			this.Write("ActivateTask(");
-			this.Write(this.ToStringHelper.ToStringWithCulture(funcname));
+			this.Write(this.ToStringHelper.ToStringWithCulture(taskName));
 			this.Write(");\r\n");
 			
                         }
@@ -1211,11 +1208,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
                     // the task.
                     if (signalAttr.GenerateTaskFunc && Math.Abs(cs.Age) < double.Epsilon)
                     {
-                        desc = string.Format("Called by task {0}", funcname);
-                        RunnableCommentBlock(runname, "void", desc);
+                        desc = string.Format("Called by task {0}", taskName);
+                        RunnableCommentBlock(runnableName, "void", desc);
                         
 			this.Write("void ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(runname));
+			this.Write(this.ToStringHelper.ToStringWithCulture(runnableName));
 			this.Write("(void)\r\n{\r\n");
 			
                         IncIndent();
@@ -1512,22 +1509,22 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
             // When there are no arguments, the table keeps only its header lines.
             if (args != null && args.Count() > 0)
             {
-                foreach (var m in args)
+                foreach (var arg in args)
                 {
                     
 			this.Write(" ***      ");
 
-                    string type = m.Type;
+                    string type = arg.Type;
                     // By-reference parameters are shown with a trailing *, the same way
                     // RunnableSignature declares them.
-                    if (m.Reference)
+                    if (arg.Reference)
                         type += "*";
                     
 			// The padding widths of 19 and 20 line up the columns under the Type and Name headers.
 			// Longer values push the next column to the right instead of being cut.
 			this.Write(this.ToStringHelper.ToStringWithCulture(type.PadRight(19)));
-			this.Write(this.ToStringHelper.ToStringWithCulture(m.Name.PadRight(20)));
-			this.WriteLine(m.Description);
+			this.Write(this.ToStringHelper.ToStringWithCulture(arg.Name.PadRight(20)));
+			this.WriteLine(arg.Description);
                 }
             }
             
@@ -1545,10 +1542,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
             if (elements > 0)
             {
                 var indexType = "uint8";
-                if (elements > 255)
+                if (elements > byte.MaxValue)
                 {
                     indexType = "uint16";
-                    if (elements > 65535)
+                    if (elements > ushort.MaxValue)
                     {
                         indexType = "uint32";
                     }
@@ -1638,16 +1635,16 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
             if (args == null || args.Count() == 0) return "void";
 
             var signature = string.Empty;
-            foreach (var m in args)
+            foreach (var arg in args)
             {
                 var reference = string.Empty;
                 if (signature.Length > 0) signature += ", ";
                 // const is written only for reference parameters, because a const qualifier on a
                 // by-value parameter has no effect for the caller.
-                if (m.Const && m.Reference) signature += "const ";
-                if (m.Reference) reference = "*";
+                if (arg.Const && arg.Reference) signature += "const ";
+                if (arg.Reference) reference = "*";
                 
-                signature += m.Type + " " + reference + m.Name;
+                signature += arg.Type + " " + reference + arg.Name;
             }
             return signature;
         }

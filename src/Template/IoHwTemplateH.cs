@@ -88,17 +88,17 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template
 			
                 }
             }
-            foreach (var kvp in Tokens.SignalMapping.Values)
+            foreach (var signalAttr in Tokens.SignalMapping.Values)
             {
-                if (kvp.NeedsCounter)
+                if (signalAttr.NeedsCounter)
                 {
             
 			this.Write("#define ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Counter));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Counter));
 			this.Write("_Init ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.CounterInitValue));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.CounterInitValue));
 			this.Write("\t\t/* ");
-			this.Write(this.ToStringHelper.ToStringWithCulture(kvp.Signal));
+			this.Write(this.ToStringHelper.ToStringWithCulture(signalAttr.Signal));
 			this.Write(" */\r\n");
 			
                 }

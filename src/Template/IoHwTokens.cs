@@ -90,17 +90,17 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Template {
     /// </summary>
     public bool InitNeeded {
       get {
-        var onlyDa = false;
+        var initNeeded = false;
 
         if (SignalMapping.Values.Any(mapping => mapping.NeedsCounter)) {
-          onlyDa = true;
+          initNeeded = true;
         }
         else {
           if (Groups.Values.Any(grp => grp.NeedsCounter)) {
-            onlyDa = true;
+            initNeeded = true;
           }
         }
-        return onlyDa;
+        return initNeeded;
       }
     }
   }
