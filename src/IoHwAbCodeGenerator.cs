@@ -19,7 +19,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
     public class IoHwAbCodeGenerator
     {
 
-        private static readonly Dictionary<SD.SoftwareSystems.Datatype.BaseTypeEnum, string> basetypeToPlatformtype = new Dictionary<SD.SoftwareSystems.Datatype.BaseTypeEnum, string>() 
+        private static readonly Dictionary<SD.SoftwareSystems.Datatype.BaseTypeEnum, string> baseTypeToPlatformType = new Dictionary<SD.SoftwareSystems.Datatype.BaseTypeEnum, string>() 
         {
             {SD.SoftwareSystems.Datatype.BaseTypeEnum.UINT8, "uint8"},
             {SD.SoftwareSystems.Datatype.BaseTypeEnum.UINT16, "uint16"},
@@ -145,13 +145,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                     string sFileC = Path.Combine(this.WorkingDir, string.Format("{0}.c", tokens.ModuleConfig.Name));
                     string sFileH = Path.Combine(this.WorkingDir, string.Format("{0}.h", tokens.ModuleConfig.Name));
 
-                    IoHwTemplateC template_c = new IoHwTemplateC(tokens);
-                    string content_c = template_c.TransformText();
-                    System.IO.File.WriteAllText(sFileC, content_c);
+                    IoHwTemplateC templateC = new IoHwTemplateC(tokens);
+                    string content = templateC.TransformText();
+                    System.IO.File.WriteAllText(sFileC, content);
 
-                    IoHwTemplateH template_h = new IoHwTemplateH(tokens);
-                    content_c = template_h.TransformText();
-                    System.IO.File.WriteAllText(sFileH, content_c);
+                    IoHwTemplateH templateH = new IoHwTemplateH(tokens);
+                    content = templateH.TransformText();
+                    System.IO.File.WriteAllText(sFileH, content);
 
                     List<string> filenames = new List<string>() { sFileC, sFileH };
 
@@ -165,12 +165,12 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                         var newCodeDescriptor = implementation.CodeDescriptors.Add(atomicSwc.Name);
                         newCodeDescriptor.CodeType = torneTec.SystemDesk.Components.AutomationFacade.CodeType.SourceCode;
 
-                        var appUri = new Uri(this.WorkingDir, UriKind.Absolute);
+                        var workingDirUri = new Uri(this.WorkingDir, UriKind.Absolute);
                         // The working directory is stored relative to the project root when an
                         // application type exists; otherwise it is stored relative to itself.
                         var systemDeskUri = EnvironmentManager.ApplicationType != null
                                                 ? new Uri(string.Concat(EnvironmentManager.ProjectRoot, "/"), UriKind.Absolute)
-                                                : new Uri(appUri.ToString());
+                                                : new Uri(workingDirUri.ToString());
 
                         if (implementation.IdeProjectConfig == null)
                         {
@@ -178,16 +178,16 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                         }
                         if (implementation.IdeProjectConfig != null)
                         {
-                            var relativePath = systemDeskUri.MakeRelativeUri(appUri);
+                            var relativePath = systemDeskUri.MakeRelativeUri(workingDirUri);
                             implementation.IdeProjectConfig.WorkingDirectory = relativePath.OriginalString;
                         }
                         foreach (string file in filenames)
                         {
                             // The trailing slash makes the directory the base, so file references
                             // become bare file names relative to the working directory.
-                            var appUri1 = new Uri(string.Concat(this.WorkingDir, "/"), UriKind.Absolute);
+                            var workingDirBaseUri = new Uri(string.Concat(this.WorkingDir, "/"), UriKind.Absolute);
                             var fileUri = new Uri(file, UriKind.Absolute);
-                            var relativeFileUri = appUri1.MakeRelativeUri(fileUri);
+                            var relativeFileUri = workingDirBaseUri.MakeRelativeUri(fileUri);
 
                             var newCodeFileReference = newCodeDescriptor.CodeFileURIs.Add(relativeFileUri.ToString());
                             newCodeFileReference.AddNewTool();
@@ -212,32 +212,32 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
             List<IModuleContainer> containers = new List<IModuleContainer>();
             containers.AddRange(this.iohw.IoHwAbSignal.SenderReceiver);
             containers.AddRange(this.iohw.IoHwAbSignal.ClientServer);
-            IModuleConfiguration epc = this.automationObjects.EcuConfig.ModuleConfigurations.Item(this.iohw.GetName()) as IModuleConfiguration;
-            var atomicSwc = AutomationHelper.GetExistingAtomicSwc(epc);
+            IModuleConfiguration moduleConfig = this.automationObjects.EcuConfig.ModuleConfigurations.Item(this.iohw.GetName()) as IModuleConfiguration;
+            var atomicSwc = AutomationHelper.GetExistingAtomicSwc(moduleConfig);
             // Without an existing atomic component no runnables can be resolved, so task
             // references are left unchanged.
             if (atomicSwc == null) {
                 return;
             }
-            var swcInstance = this.automationObjects.EcuConfig.GetSelectedInternalBehavior(atomicSwc);
+            var internalBehavior = this.automationObjects.EcuConfig.GetSelectedInternalBehavior(atomicSwc);
 
             var mainFunctions = new Dictionary<string, string>();
 
-            var ecuconfig = (SD.EcuConfigurations.EcuConfiguration)((IAutomationBaseInternal)this.automationObjects.EcuConfig).Entity;
+            var ecuConfig = (SD.EcuConfigurations.EcuConfiguration)((IAutomationBaseInternal)this.automationObjects.EcuConfig).Entity;
 
             foreach (var sf in this.iohw.IoHwAbSampleFunction)
             {
-                var runnable = swcInstance.Runnables.Item(sf.GetName());
+                var runnable = internalBehavior.Runnables.Item(sf.GetName());
                 if (runnable != null)
                 {
-                    var container = BswcHelper.GetOsTaskForMainFunction(ecuconfig, (SD.SoftwareSystems.InternalBehaviour.RunnableValue)((IAutomationBaseInternal)runnable).Entity);
+                    var container = BswcHelper.GetOsTaskForMainFunction(ecuConfig, (SD.SoftwareSystems.InternalBehaviour.RunnableValue)((IAutomationBaseInternal)runnable).Entity);
                     if (container != null)
                     {
                         var taskRef = container.ARPath;
                         // Keyed by qualified name, which must match how signals write
                         // SampleFunctionRef for the lookups below to succeed; a duplicate name
                         // throws.
-                        mainFunctions.Add(((ContainerBase)(object)sf).GetQualifiedName(false), taskRef);
+                        mainFunctions.Add(((ContainerBase)sf).GetQualifiedName(false), taskRef);
                     }
                     else
                     {
@@ -307,7 +307,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                                     if (nrRunnables > 0)
                                     {
                                         var taskObj = (IOsTask)this.os.GetReferenceTarget(taskRef);
-                                        new ErrTaskMapping((IModuleContainer)taskObj, cs.GetName()).Submit();
+                                        new ErrTaskMapping(taskObj, cs.GetName()).Submit();
                                         this.Success = false;
                                     }
                                     group.OsTaskRef = taskRef;
@@ -337,7 +337,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
 
         private List<IoHwScalingAttributes> CollectScalings(IEnumerable<IoHwSignalAttributes> signalAttributes)
         {
-            var l = new List<IoHwScalingAttributes>();
+            var scalings = new List<IoHwScalingAttributes>();
             foreach (var attr in signalAttributes)
             {
                 // Only scalings marked as used are collected; identity defaults are expected to be
@@ -347,15 +347,15 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                     // Scalings are merged by direction, internal type and physical type only, so
                     // two signals with the same types but different factors or offsets share the
                     // first one found.
-                    if (!l.Any(scaling => scaling.Direction == attr.Scaling.Direction
+                    if (!scalings.Any(scaling => scaling.Direction == attr.Scaling.Direction
                             && scaling.InType == attr.Scaling.InType
                             && scaling.PhyType == attr.Scaling.PhyType))
                     {
-                        l.Add(attr.Scaling);
+                        scalings.Add(attr.Scaling);
                     }
                 }
             }
-            return l;
+            return scalings;
         }
 
         /// <summary>
@@ -364,7 +364,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
         /// <returns>a list of signalgroups</returns>
         private Dictionary<IIoHwAbSignalGroup, IoHwGroupAttributes> AnalyzeGroups()
         {
-            var list = new Dictionary<IIoHwAbSignalGroup, IoHwGroupAttributes>();
+            var groups = new Dictionary<IIoHwAbSignalGroup, IoHwGroupAttributes>();
             var containers = new List<IModuleContainer>();
             containers.AddRange(this.iohw.IoHwAbSignal.SenderReceiver);
             containers.AddRange(this.iohw.IoHwAbSignal.ClientServer);
@@ -384,7 +384,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                 if (group != null)
                 {
                     var newlyAdded = false;
-                    if (!list.ContainsKey(group))
+                    if (!groups.ContainsKey(group))
                     {
                         var item = new IoHwGroupAttributes()
                         {
@@ -398,11 +398,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                         }
                         else if (sr != null || cs != null && cs.Age > 0)
                         {
-                            long bestSampleTimeMultOfAge = -1;
-                            long bestSampleTimeWithAgeMult = -1;
+                            long bestAgeRatio = -1;
+                            long bestAgeDifference = -1;
                             IIoHwAbSampleFunction bestSf = null;
-                            IIoHwAbSampleFunction bestSfGt = null;
-                            IIoHwAbSampleFunction bestSfLt = null;
+                            IIoHwAbSampleFunction bestSfByRatio = null;
+                            IIoHwAbSampleFunction bestSfByDifference = null;
                             foreach (var function in iohw.IoHwAbSampleFunction)
                             {
                                 // An exact match ends the search at once, so the first matching
@@ -421,10 +421,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                                 calculatedCounterVal = (long)Math.Truncate((group.Age / function.SampleTime));
                                 if (calculatedCounterVal > 1)
                                 {
-                                    if (bestSampleTimeMultOfAge == -1 || calculatedCounterVal < bestSampleTimeMultOfAge)
+                                    if (bestAgeRatio == -1 || calculatedCounterVal < bestAgeRatio)
                                     {
-                                        bestSfGt = function;
-                                        bestSampleTimeMultOfAge = calculatedCounterVal;
+                                        bestSfByRatio = function;
+                                        bestAgeRatio = calculatedCounterVal;
                                     }
                                 }
                                 // Second fallback, ranked by the truncated difference between age
@@ -434,10 +434,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                                 calculatedCounterVal = (long)Math.Truncate((group.Age - function.SampleTime));
                                 if (calculatedCounterVal > 0)
                                 {
-                                    if (bestSampleTimeWithAgeMult == -1 || calculatedCounterVal < bestSampleTimeWithAgeMult)
+                                    if (bestAgeDifference == -1 || calculatedCounterVal < bestAgeDifference)
                                     {
-                                        bestSfLt = function;
-                                        bestSampleTimeWithAgeMult = calculatedCounterVal;
+                                        bestSfByDifference = function;
+                                        bestAgeDifference = calculatedCounterVal;
                                     }
                                 }
                             }
@@ -447,13 +447,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                             {
                                 sf = bestSf;
                             }
-                            else if (bestSfGt != null)
+                            else if (bestSfByRatio != null)
                             {
-                                sf = bestSfGt;
+                                sf = bestSfByRatio;
                             }
                             else
                             {
-                                sf = bestSfLt;
+                                sf = bestSfByDifference;
                             }
                         }
                         if (sf != null)
@@ -474,20 +474,20 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                             {
                                 this.nrCounter++;
                                 item.Counter = string.Format("Io_Counter_{0}", this.nrCounter);
-                                item.CounterInitValue = (int)(group.Age / groupAge);
+                                item.CounterInitValue = val;
                                 // The counter type switches to uint16 from 256 on; larger values
                                 // are not checked here.
                                 item.CounterType = item.CounterInitValue < 256 ? "uint8" : "uint16";
                             }
                         }
-                        list.Add(group, item);
+                        groups.Add(group, item);
 
                         newlyAdded = true;
                     }
                     // Each signal is recorded once under its group; signalToGroup.Add throws if
                     // the same signal object comes twice, and CreateSignalMappings reads this map,
                     // so AnalyzeGroups must run first.
-                    list[group].Signals.Add(signal);
+                    groups[group].Signals.Add(signal);
                     this.signalToGroup.Add(signal, group);
 
                     var portRef = sr != null ? sr.SignalPort : cs != null ? cs.SignalPort : null;
@@ -501,11 +501,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                             // and the block's grandparent is the DAP group holding the entry and
                             // exit function names.
                             var block = (IDapBlock)((IContainerSource)((ContainerBase)ap).Parent).Parent;
-                            var daplist = (IDapGroup)((IContainerSource)((ContainerBase)(object)block).Parent).Parent;
-                            var groupItem = list[group];
+                            var dapGroup = (IDapGroup)((IContainerSource)((ContainerBase)block).Parent).Parent;
+                            var groupItem = groups[group];
                             groupItem.UsesAccessPoints = true;
-                            groupItem.EntryFunction = daplist.DapEntryFunctionName ?? string.Empty;
-                            groupItem.ExitFunction = daplist.DapExitFunctionName ?? string.Empty;
+                            groupItem.EntryFunction = dapGroup.DapEntryFunctionName ?? string.Empty;
+                            groupItem.ExitFunction = dapGroup.DapExitFunctionName ?? string.Empty;
                             // Empty entry/exit names are reported only when the group is first
                             // created, although every later access point signal still overwrites
                             // both names with those of its own DAP group.
@@ -513,16 +513,16 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                             {
                                 if (string.IsNullOrEmpty(groupItem.EntryFunction) || string.IsNullOrEmpty(groupItem.ExitFunction))
                                 {
-                                    new ErrEmptyFunctionName(daplist).Submit();
+                                    new ErrEmptyFunctionName(dapGroup).Submit();
                                     this.Success = false;
                                 }
                             }
-                            list[group] = groupItem;
+                            groups[group] = groupItem;
                         }
                     }
                 }
             }
-            return list;
+            return groups;
         }
 
         /// <summary>
@@ -704,10 +704,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                             new ErrPlatformtypeNotFound(dataType.BaseType.ToString(), signal.GetName()).Submit();
                         }
                         item.ArrayElements = dataType.ArrayWidth ?? targetOperation.Arguments[0].ArrayWidth ?? 0;
-                        var list = new List<ParameterAttribute>();
+                        var arguments = new List<ParameterAttribute>();
                         foreach (var arg in targetOperation.Arguments)
                         {
-                            list.Add(new ParameterAttribute()
+                            arguments.Add(new ParameterAttribute()
                             {
                                 Type = GetPlatformType(arg.DataType),
                                 Name = arg.Name,
@@ -717,7 +717,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                                 Const = this.constPointerForInArgs && arg.ArgumentMode == SD.SoftwareSystems.InterfaceElements.ArgumentModeEnum.PIM_ARG_MODE_IN
                             });
                         }
-                        item.Arguments = list;
+                        item.Arguments = arguments;
                     }
                 }
 
@@ -783,15 +783,15 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
         }
 
         /// <summary>
-        /// returns a platform type for a baseType defined in <see cref="basetypeToPlatformtype"/>
+        /// returns a platform type for a baseType defined in <see cref="baseTypeToPlatformType"/>
         /// </summary>
-        private string GetPlatformType(SD.SoftwareSystems.Datatype.DataTypeValue dtv)
+        private string GetPlatformType(SD.SoftwareSystems.Datatype.DataTypeValue dataType)
         {
             // Base types outside the table map to an empty string, which callers treat as not
             // found.
-            if (basetypeToPlatformtype.ContainsKey(dtv.BaseType))
+            if (baseTypeToPlatformType.ContainsKey(dataType.BaseType))
             {
-                return basetypeToPlatformtype[dtv.BaseType];
+                return baseTypeToPlatformType[dataType.BaseType];
             }
             return "";
         }
@@ -888,11 +888,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb {
                     // returned.
                     if (port.Equals(connection.FirstPort) || port.Equals(connection.SecondPort)) {
                         //found connected port
-                        IPortValue v = connection.FirstPort;
+                        IPortValue otherPort = connection.FirstPort;
                         if (port.Equals(connection.FirstPort)) {
-                            v = connection.SecondPort;
+                            otherPort = connection.SecondPort;
                         }
-                        if (((SD.EntityFoundation.Core.NamedEntity)((IAutomationBaseInternal)v).Entity).QualifiedName.Equals(pathname))
+                        if (((SD.EntityFoundation.Core.NamedEntity)((IAutomationBaseInternal)otherPort).Entity).QualifiedName.Equals(pathname))
                         {
                             return port;
                         }

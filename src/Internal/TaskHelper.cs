@@ -100,26 +100,26 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Internal
             IAtomicSoftwareComponentValue atomicSwComponent = implementation.Parent as IAtomicSoftwareComponentValue;
             // Lookup order: instance by component name, then instance whose ImplementationRef
             // equals the implementation's qualified name, and only then a new instance.
-            ISwComponentInstance intf = rte.SwComponentInstance.GetContainerByName(atomicSwComponent.Name);
-            if (intf == null)
+            ISwComponentInstance swInstance = rte.SwComponentInstance.GetContainerByName(atomicSwComponent.Name);
+            if (swInstance == null)
             {
                 string implementationQRef = (string)((NamedEntity)((IAutomationBaseInternal)implementation).Entity).QualifiedName;
                 foreach (ISwComponentInstance currentSwInstance in rte.SwComponentInstance)
                 {
                     if (!string.IsNullOrEmpty(implementationQRef) && implementationQRef == currentSwInstance.ImplementationRef)
                     {
-                        intf = currentSwInstance;
+                        swInstance = currentSwInstance;
                         break;
                     }
                 }
             }
-            if (intf == null)
+            if (swInstance == null)
             {
-                intf = rte.SwComponentInstance.AddNew(atomicSwComponent.Name);
+                swInstance = rte.SwComponentInstance.AddNew(atomicSwComponent.Name);
             }
             IRunnableEntityMapping currRunnableMapping = null;
             // A mapping of this runnable to taskRef is kept; otherwise one is added.
-            foreach (IRunnableEntityMapping currMapping in intf.RunnableEntityMapping)
+            foreach (IRunnableEntityMapping currMapping in swInstance.RunnableEntityMapping)
             {
                 if (taskRef.Equals(currMapping.MappedToTaskRef) && currMapping.RunnableRef == (string)((NamedEntity)((IAutomationBaseInternal)runnable).Entity).QualifiedName)
                 {
@@ -129,7 +129,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Internal
             }
             if (currRunnableMapping == null)
             { 
-                currRunnableMapping = intf.RunnableEntityMapping.AddNew(runnable.Name);
+                currRunnableMapping = swInstance.RunnableEntityMapping.AddNew(runnable.Name);
                 currRunnableMapping.MappedToTaskRef = taskRef;
                 // New mappings are placed at position 0 in the task.
                 currRunnableMapping.PositionInTask = 0;
@@ -166,11 +166,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Internal
             taskRef = string.Empty;
             List<OperationValue> currOperations = new List<OperationValue>();
             OperationValue connectedOperation;
-            foreach (string operation in signal.OperationRef)
+            foreach (string operationRef in signal.OperationRef)
             {
-                if (!string.IsNullOrEmpty(operation))
+                if (!string.IsNullOrEmpty(operationRef))
                 {
-                    connectedOperation = iohw.GetReferenceTarget(operation) as OperationValue;
+                    connectedOperation = iohw.GetReferenceTarget(operationRef) as OperationValue;
                     if (connectedOperation != null)
                     {
                         currOperations.Add(connectedOperation);
