@@ -160,13 +160,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 if (ios == null) new ErrNoOS().Submit();
                 if (rte == null) new ErrNoRTE().Submit();
                 // Without OS or RTE only the abstraction module is reported as configured.
-                return new List<IModule> { (IModule)iohw };
+                return new List<IModule> { iohw };
             }
 
             IoHwAbConfigGenerator generator = new IoHwAbConfigGenerator(iohw, moduleConfig, messageMode, rte, ios);
             if (!generator.Success)
             {
-                return new List<IModule> { (IModule)iohw };
+                return new List<IModule> { iohw };
             }
 
             // Groups must be settled before task references, because UpdateTaskReferences writes
@@ -174,7 +174,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             generator.GenerateOrUpdateSignalGroups();
             generator.UpdateTaskReferences();
 
-            return new List<IModule> { (IModule)iohw, (IModule)ios, (IModule)rte };
+            return new List<IModule> { iohw, ios, rte };
         }
 
         /// <summary>
@@ -427,10 +427,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
 
             {
                 var ownerSwcs = automationObjects.EcuConfig.GetAllSoftwareComponents();
-                foreach (object obj in elements)
+                foreach (object element in elements)
                 {
                     IPortValue port = null;
-                    IDataElementValue de = obj as IDataElementValue;
+                    IDataElementValue de = element as IDataElementValue;
                     if (de != null)
                     {
                         // The parent chain data element, element list, interface and port is
@@ -438,7 +438,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                         port = ((ISenderReceiverInterfaceValue)((IDataElementValues)de.Parent).Parent).Parent as IPortValue;
                     }
 
-                    IOperationValue op = obj as IOperationValue;
+                    IOperationValue op = element as IOperationValue;
                     if (op != null)
                     {
                         port = ((IClientServerInterfaceValue)((IOperationValues)op.Parent).Parent).Parent as IPortValue;
@@ -1359,10 +1359,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                         {
                             directionsMatch &= (direction == signal.Direction);
                         }
-                        IClientServer signal2 = signalBase as IClientServer;
-                        if ((signal2 != null) && (funcReference.Equals(signal2.SampleFunctionRef)))
+                        IClientServer signalCS = signalBase as IClientServer;
+                        if ((signalCS != null) && (funcReference.Equals(signalCS.SampleFunctionRef)))
                         {
-                            directionsMatch &= (direction == signal2.Direction);
+                            directionsMatch &= (direction == signalCS.Direction);
                         }
                         if (!directionsMatch)
                         {
@@ -1394,7 +1394,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 iohw.IoHwAbGeneral.DefaultSampleFunctionSampleTime = 0.010;
             }
 
-            IIoHwAbSampleFunction defFuncIn = null;
+            IIoHwAbSampleFunction defFunc = null;
             defFuncRef = String.Empty;
             foreach (IIoHwAbSampleFunction func in iohw.IoHwAbSampleFunction)
             {
@@ -1402,8 +1402,8 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 // checks wins.
                 if (Math.Abs(func.SampleTime - iohw.IoHwAbGeneral.DefaultSampleFunctionSampleTime) < Double.Epsilon)
                 {
-                    defFuncIn = func;
-                    defFuncRef = ((ContainerBase)defFuncIn).GetQualifiedName(false);
+                    defFunc = func;
+                    defFuncRef = ((ContainerBase)defFunc).GetQualifiedName(false);
                     foreach (IClientServer signal in iohw.IoHwAbSignal.ClientServer)
                     {
                         if (signal.SampleFunctionRef == defFuncRef)
@@ -1412,13 +1412,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                             // unset age and with the requested direction.
                             if ((signal.Age >= 0.0) || (signal.Direction != direction))
                             {
-                                defFuncIn = null; // not valid anymore
+                                defFunc = null; // not valid anymore
                                 break;
                             }
                         }
                     }
 
-                    if (defFuncIn != null)
+                    if (defFunc != null)
                     {
                         foreach (ISenderReceiver signal in iohw.IoHwAbSignal.SenderReceiver)
                         {
@@ -1426,7 +1426,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                             {
                                 if ((signal.Age >= 0.0) || (signal.Direction != direction))
                                 {
-                                    defFuncIn = null; // not valid anymore
+                                    defFunc = null; // not valid anymore
                                     break;
                                 }
                             }
@@ -1435,34 +1435,33 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 }
             }
 
-            if (defFuncIn != null)
+            if (defFunc != null)
             {
-                CustomStringAttribute existingDirection = ((ContainerBase)defFuncIn).CustomStringAttributes.FirstOrDefault(csa => csa.Name.Equals("Direction"));
+                CustomStringAttribute existingDirection = ((ContainerBase)defFunc).CustomStringAttributes.FirstOrDefault(csa => csa.Name.Equals("Direction"));
                 // The Direction attribute written at creation stops the input and output defaults
                 // from being swapped.
                 if ((existingDirection != null) && !existingDirection.Value.Equals(direction.ToString()))
                 {
-                    defFuncIn = null;
+                    defFunc = null;
                 }
             }
 
-            if (defFuncIn == null)
+            if (defFunc == null)
             {
                 // search by name, the named function already exists and is not appropriate in terms of sample time
                 // -> modify it
-                string nameDefFuncIn = String.Format(automationObjects.ModuleConfig.Name + "_Default_Function_{0}", DirectionShortString(direction));
+                string defFuncName = String.Format(automationObjects.ModuleConfig.Name + "_Default_Function_{0}", DirectionShortString(direction));
                 // A function with the default name is reused and its sample time reset, so a model
                 // changed by hand keeps its name.
-                defFuncIn = iohw.IoHwAbSampleFunction.GetContainerByName(nameDefFuncIn) ?? iohw.IoHwAbSampleFunction.AddNew(nameDefFuncIn);
-                defFuncRef = ((ContainerBase)defFuncIn).GetQualifiedName(false);
-                defFuncIn.SampleTime = iohw.IoHwAbGeneral.DefaultSampleFunctionSampleTime;
-                defFuncIn.Description = "Default MainFunction";
+                defFunc = iohw.IoHwAbSampleFunction.GetContainerByName(defFuncName) ?? iohw.IoHwAbSampleFunction.AddNew(defFuncName);
+                defFuncRef = ((ContainerBase)defFunc).GetQualifiedName(false);
+                defFunc.SampleTime = iohw.IoHwAbGeneral.DefaultSampleFunctionSampleTime;
+                defFunc.Description = "Default MainFunction";
 
-                CustomStringAttribute csaIn = new CustomStringAttribute("Direction", direction.ToString());
-                ((ContainerBase)defFuncIn).CustomStringAttributes.Add(csaIn);
+                ((ContainerBase)defFunc).CustomStringAttributes.Add(new CustomStringAttribute("Direction", direction.ToString()));
             }
 
-            return defFuncIn;
+            return defFunc;
         }
 
         /// <summary>
@@ -1562,29 +1561,29 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                     var signal = item.Value[i];
                     ISenderReceiver sr = signal as ISenderReceiver;
                     IClientServer cs = signal as IClientServer;
-                    string portOwnerName = String.Empty;
-                    string portOwnerContainerName = String.Empty;
+                    string sourcePortName = String.Empty;
+                    string sourceSwcName = String.Empty;
 
                     if (sr != null)
                     {
                         // Only the first reference that resolves decides the port.
                         DataElementValue de = sr.DataElementRef.Select(r => iohw.GetReferenceTarget(r)).OfType<DataElementValue>().First();
-                        BaseElement sri = de.Owner.Owner;
-                        portOwnerName = ((INamedEntity)sri).Name;
-                        portOwnerContainerName = ((INamedEntity)sri.Owner).Name;
+                        BaseElement sourcePort = de.Owner.Owner;
+                        sourcePortName = ((INamedEntity)sourcePort).Name;
+                        sourceSwcName = ((INamedEntity)sourcePort.Owner).Name;
                     }
 
                     if (cs != null)
                     {
                         OperationValue op = cs.OperationRef.Select(r => iohw.GetReferenceTarget(r)).OfType<OperationValue>().First();
-                        BaseElement csi = op.Owner.Owner;
-                        portOwnerName = ((INamedEntity)csi).Name;
-                        portOwnerContainerName = ((INamedEntity)csi.Owner).Name;
+                        BaseElement sourcePort = op.Owner.Owner;
+                        sourcePortName = ((INamedEntity)sourcePort).Name;
+                        sourceSwcName = ((INamedEntity)sourcePort.Owner).Name;
                     }
 
                     // Names follow the pattern P_<owner of interface owner>_<interface owner>, so
                     // signals from the same source port share one component port.
-                    string portName = String.Format("P_{0}_{1}", portOwnerContainerName, portOwnerName);
+                    string portName = String.Format("P_{0}_{1}", sourceSwcName, sourcePortName);
                     currentPort = atomicSwc.Ports.Item(portName) ?? atomicSwc.Ports.Add(portName);
 
                     if (currentPort != null)
@@ -1647,10 +1646,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             {
                 for (int i = sr.DataElementRef.Count - 1; i >= 0; i--)
                 {
-                    object obj = iohw.GetReferenceTarget(sr.DataElementRef[i]);
-                    if (obj != null)
+                    object refTarget = iohw.GetReferenceTarget(sr.DataElementRef[i]);
+                    if (refTarget != null)
                     {
-                        DataElementValue de = obj as DataElementValue;
+                        DataElementValue de = refTarget as DataElementValue;
                         if (de != null)
                         {
                             PortValue port = de.Owner.Owner as PortValue;
@@ -1676,10 +1675,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             {
                 for (int i = cs.OperationRef.Count - 1; i >= 0; i--)
                 {
-                    object obj = iohw.GetReferenceTarget(cs.OperationRef[i]);
-                    if (obj != null)
+                    object refTarget = iohw.GetReferenceTarget(cs.OperationRef[i]);
+                    if (refTarget != null)
                     {
-                        OperationValue op = obj as OperationValue;
+                        OperationValue op = refTarget as OperationValue;
                         if (op != null)
                         {
                             PortValue port = op.Owner.Owner as PortValue;
@@ -1718,18 +1717,18 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                     continue;
                 }
 
-                OperationValue ope = iohw.GetReferenceTarget(reference) as OperationValue;
-                if (ope == null)
+                OperationValue op = iohw.GetReferenceTarget(reference) as OperationValue;
+                if (op == null)
                 {
                     continue;
                 }
 
-                torneTec.SystemDesk.Entities.SoftwareSystems.Interface.ClientServerInterfaceValue owner = ope.Owner as torneTec.SystemDesk.Entities.SoftwareSystems.Interface.ClientServerInterfaceValue;
-                PortValue className = owner.Owner as PortValue;
+                torneTec.SystemDesk.Entities.SoftwareSystems.Interface.ClientServerInterfaceValue owner = op.Owner as torneTec.SystemDesk.Entities.SoftwareSystems.Interface.ClientServerInterfaceValue;
+                PortValue sourcePort = owner.Owner as PortValue;
                 IClientServerInterfaceValue intf = new torneTec.SystemDesk.Components.AutomationFacade.ClientServerInterfaceValue(automationObjects.SystemDesk, owner);
                 // The component port takes the opposite role of the source interface so the two
                 // can be connected.
-                ConnectPort(className, port, intf, intf.InterfaceMode == InterfaceClass.P);
+                ConnectPort(sourcePort, port, intf, intf.InterfaceMode == InterfaceClass.P);
             }
         }
 
@@ -1754,9 +1753,9 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 }
 
                 torneTec.SystemDesk.Entities.SoftwareSystems.Interface.SenderReceiverInterfaceValue owner = dataElement.Owner as torneTec.SystemDesk.Entities.SoftwareSystems.Interface.SenderReceiverInterfaceValue;
-                PortValue className = owner.Owner as PortValue;
+                PortValue sourcePort = owner.Owner as PortValue;
                 ISenderReceiverInterfaceValue intf = new torneTec.SystemDesk.Components.AutomationFacade.SenderReceiverInterfaceValue(automationObjects.SystemDesk, owner);
-                ConnectPort(className, port, intf, intf.InterfaceMode == InterfaceClass.P);
+                ConnectPort(sourcePort, port, intf, intf.InterfaceMode == InterfaceClass.P);
             }
         }
 
@@ -1837,15 +1836,15 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
 
             // Any sender-receiver signal, or any client-server signal with a positive or default
             // age, means main-function runnables are needed.
-            bool hasInitRunnable = ((iohw.IoHwAbSignal.SenderReceiver.Count > 0));
-            bool allAccessorsHaveAge = false;
-            List<IRunnableValue> oldRunnables = new List<IRunnableValue>();
+            bool needsMainFunctionRunnables = ((iohw.IoHwAbSignal.SenderReceiver.Count > 0));
+            bool needsInitFunction = false;
+            List<IRunnableValue> usedRunnables = new List<IRunnableValue>();
 
             foreach (IClientServer signal in iohw.IoHwAbSignal.ClientServer)
             {
                 // An unset age stands for the default sample time, so it counts as periodic.
                 double signalAge = (signal.Age >= 0.0) ? signal.Age : iohw.IoHwAbGeneral.DefaultSampleFunctionSampleTime;
-                hasInitRunnable |= ((signalAge > 0.0) || false);
+                needsMainFunctionRunnables |= (signalAge > 0.0);
 
                 if (createdPorts.ContainsKey(signal))
                 {
@@ -1922,12 +1921,12 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                                                 // Set when a signal's age is larger than its
                                                 // function's sample time; any such signal adds the
                                                 // InitFunction runnable.
-                                                allAccessorsHaveAge |= ((signalAge > 0.0) && (signalAge > func.SampleTime));
+                                                needsInitFunction |= ((signalAge > 0.0) && (signalAge > func.SampleTime));
                                             }
                                         }
                                     }
 
-                                    oldRunnables.Add(runnable);
+                                    usedRunnables.Add(runnable);
                                 }
                             }
                         }
@@ -1936,7 +1935,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
             }
 
             EcuConfiguration ecuConfigEntity = (EcuConfiguration)((IAutomationBaseInternal)automationObjects.EcuConfig).Entity;
-            if (hasInitRunnable)
+            if (needsMainFunctionRunnables)
             {
                 Dictionary<string, long> taskNameCounts = new Dictionary<string, long>();
                 foreach (IIoHwAbSampleFunction func in iohw.IoHwAbSampleFunction)
@@ -1980,13 +1979,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                                 DataElementValue de = iohw.GetReferenceTarget(dataElementRef) as DataElementValue;
                                 if (de != null)
                                 {
-                                    IDataElementValue de_ = intf.DataElements.Item(de.Name);
+                                    IDataElementValue interfaceDataElement = intf.DataElements.Item(de.Name);
                                     // Existing data accesses are not duplicated when the generator
                                     // runs again.
-                                    bool existing = runnable.DataAccesses.Elements.Any(da => da.AssociatedInterfaceElement.Equals(de_));
+                                    bool existing = runnable.DataAccesses.Elements.Any(da => da.AssociatedInterfaceElement.Equals(interfaceDataElement));
                                     if (!existing)
                                     {
-                                        runnable.DataAccesses.Add(de_);
+                                        runnable.DataAccesses.Add(interfaceDataElement);
                                     }
 
                                     if (signalAge > 0.0)
@@ -1994,7 +1993,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                                         IIoHwAbSampleFunction signalFunc = iohw.GetReferenceTarget(signal.SampleFunctionRef) as IIoHwAbSampleFunction;
                                         if (signalFunc != null)
                                         {
-                                            allAccessorsHaveAge |= ((signalAge > 0.0) && (signalAge > signalFunc.SampleTime));
+                                            needsInitFunction |= ((signalAge > 0.0) && (signalAge > signalFunc.SampleTime));
                                         }
                                     }
                                 }
@@ -2002,15 +2001,15 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                         }
                     }
 
-                    oldRunnables.Add(runnable);
+                    usedRunnables.Add(runnable);
                 }
             }
 
-            if (allAccessorsHaveAge)
+            if (needsInitFunction)
             {
                 IRunnableValue initRunnable = ib.Runnables.Item("InitFunction") ?? ib.Runnables.Add("InitFunction");
                 initRunnable.Symbol = String.Format("IoHwAb_{0}", "InitFunction");
-                oldRunnables.Add(initRunnable);
+                usedRunnables.Add(initRunnable);
             }
 
             {
@@ -2019,7 +2018,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 for (int i = ib.Runnables.Count - 1; i >= 0; i--)
                 {
                     IRunnableValue rValue = ib.Runnables.Elements[i];
-                    if (!oldRunnables.Contains(rValue))
+                    if (!usedRunnables.Contains(rValue))
                     {
                         if (rValue.TriggerEvents.Count > 0)
                         {
@@ -2072,8 +2071,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 EcuConfigurationContainer osTask = BswcHelper.GetOsTaskForMainFunction(entity, (RunnableValue)((IAutomationBaseInternal)runnable).Entity);
                 if (osTask != null)
                 {
-                    string osName = osTask.ARPath;
-                    mainTaskReferences.Add(((ContainerBase)func).GetQualifiedName(false), osName);
+                    mainTaskReferences.Add(((ContainerBase)func).GetQualifiedName(false), osTask.ARPath);
                 }
                 else
                 {
@@ -2127,11 +2125,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
 
                     // determine max acessor prio
                     long maxPrio = 0;
-                    foreach (string cRef in item.OperationRef)
+                    foreach (string operationRef in item.OperationRef)
                     {
-                        if (!String.IsNullOrEmpty(cRef))
+                        if (!String.IsNullOrEmpty(operationRef))
                         {
-                            OperationValue op = iohw.GetReferenceTarget(cRef) as OperationValue;
+                            OperationValue op = iohw.GetReferenceTarget(operationRef) as OperationValue;
                             if (op != null)
                             {
                                 long opMaxPrio = DetermineMaxAccessedPriority(op.AccessingRunnables);
@@ -2149,11 +2147,11 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                         if (runnableValue != null)
                         {
                             IOsTask newTask;
-                            string mappedToTaskName;
-                            if (!TaskHelper.GetRunnableMappedTaskRef(ib, runnableName, rte, out mappedToTaskName))
+                            string mappedTaskRef;
+                            if (!TaskHelper.GetRunnableMappedTaskRef(ib, runnableName, rte, out mappedTaskRef))
                             {
-                                string taskname = String.Format("IoHwAb_Task_{0}", item.GetName());
-                                newTask = ios.OsTask.FirstOrDefault(task => task.GetName().Equals(taskname)) ?? ios.OsTask.AddNew(taskname);
+                                string taskName = String.Format("IoHwAb_Task_{0}", item.GetName());
+                                newTask = ios.OsTask.FirstOrDefault(task => task.GetName().Equals(taskName)) ?? ios.OsTask.AddNew(taskName);
                                 // A non-preemptive task one level above the highest caller, so the
                                 // call runs before control returns to the caller.
                                 newTask.OsTaskSchedule = EnumOsTaskSchedule.NON;
@@ -2162,10 +2160,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                             }
                             else
                             {
-                                newTask = ios.GetReferenceTarget(mappedToTaskName) as IOsTask;
+                                newTask = ios.GetReferenceTarget(mappedTaskRef) as IOsTask;
                                 if (newTask != null)
                                 {
-                                    int numExistingRunnables = TaskHelper.CountRunnablesInTask(mappedToTaskName, rte);
+                                    int numExistingRunnables = TaskHelper.CountRunnablesInTask(mappedTaskRef, rte);
                                     // A task already shared with other runnables cannot be set for
                                     // on-demand use, so this is reported and the run marked
                                     // failed.
