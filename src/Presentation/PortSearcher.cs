@@ -45,17 +45,17 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
             // Only basic software components are walked; other component kinds add nothing.
             if (atomicSwcValue != null && atomicSwcValue.Kind == BasicSoftwareComponent.BasicSwComponent)
             {
-                bool isEmpty = false;
+                bool hasContent = false;
                 string path = sourcePath + "/" + atomicSwcValue.Name;
 
                 foreach (var portValue in atomicSwcValue.Ports.Elements)
                 {
                     // A parent node is added only after its children, and only if at least one
                     // child was added, so empty branches never show up.
-                    isEmpty |= this.AppendToList(path, portValue);
+                    hasContent |= this.AppendToList(path, portValue);
                 }
 
-                if (isEmpty)
+                if (hasContent)
                 {
                     AddElementToDoc(atomicSwcValue, sourcePath, atomicSwcValue.Name);
                 }
@@ -66,7 +66,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         {
             if (portValue != null && portValue.Interface != null)
             {
-                bool isEmpty = false;
+                bool hasContent = false;
                 string path = sourcePath + "/" + portValue.Name;
                 // The port's interface value is mapped to its library element so it can be checked
                 // against the chosen interface filter.
@@ -78,20 +78,20 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
                 {
                     if (portValue.Interface is ISenderReceiverInterfaceValue)
                     {
-                        isEmpty |= this.AppendToList(path, portValue.Interface as ISenderReceiverInterfaceValue);
+                        hasContent |= this.AppendToList(path, portValue.Interface as ISenderReceiverInterfaceValue);
                     }
                     else if (portValue.Interface is IClientServerInterfaceValue)
                     {
-                        isEmpty |= this.AppendToList(path, portValue.Interface as IClientServerInterfaceValue);
+                        hasContent |= this.AppendToList(path, portValue.Interface as IClientServerInterfaceValue);
                     }
                 }
 
-                if (isEmpty)
+                if (hasContent)
                 {
                     this.AddElementToDoc(portValue, sourcePath, portValue.Name);
                 }
 
-                return isEmpty;
+                return hasContent;
             }
             return false;
         }
@@ -100,20 +100,20 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         {
             if (interfaceValue != null)
             {
-                bool isEmpty = false;
+                bool hasContent = false;
                 string path = sourcePath + "/" + interfaceValue.Name;
 
                 foreach (var dataElementValue in interfaceValue.DataElements.Elements)
                 {
-                    isEmpty |= this.AppendToList(path, dataElementValue);
+                    hasContent |= this.AppendToList(path, dataElementValue);
                 }
 
-                if (isEmpty)
+                if (hasContent)
                 {
                     this.AddElementToDoc(interfaceValue, sourcePath, interfaceValue.Name);
                 }
                 
-                return isEmpty;
+                return hasContent;
             }
             return false;
         }
@@ -122,7 +122,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         {
             if (interfaceValue != null)
             {
-                bool isEmpty = false;
+                bool hasContent = false;
                 string path = sourcePath + "/" + interfaceValue.Name;
 
                 IOperationArgumentValues operationArguments;
@@ -134,16 +134,16 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
                     if (operationValue.IsRequired && operationArguments != null &&
                         operationArguments.Count == 1)
                     {
-                        isEmpty |= this.AppendToList(path, operationValue);
+                        hasContent |= this.AppendToList(path, operationValue);
                     }
                 }
 
-                if (isEmpty)
+                if (hasContent)
                 {
                     this.AddElementToDoc(interfaceValue, sourcePath, interfaceValue.Name);
                 }
 
-                return isEmpty;
+                return hasContent;
             }
             return false;
         }
@@ -165,20 +165,20 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         {
             if (operationValue != null)
             {
-                bool isEmpty = false;
+                bool hasContent = false;
                 string path = sourcePath + "/" + operationValue.Name;
 
                 foreach (var argumentValue in operationValue.Arguments.Elements)
                 {
-                    isEmpty |= this.AppendToList(path, argumentValue);
+                    hasContent |= this.AppendToList(path, argumentValue);
                 }
 
-                if (isEmpty)
+                if (hasContent)
                 {
                     this.AddElementToDoc(operationValue, sourcePath, operationValue.Name);
                 }
                 
-                return isEmpty;
+                return hasContent;
             }
             return false;
         }
@@ -205,7 +205,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
             this.docBuilder.AddElement(docPath, baseElement, name, new Dictionary<string, string> { { "Name", name } });
             // Dictionary.Add throws if the same entity is added twice, so each entity may be
             // reached only once per searcher.
-            this.EntityMap.Add(baseElement as IBaseElement, element);
+            this.EntityMap.Add(baseElement, element);
         }
 
         private readonly List<InterfaceType> interfaces;

@@ -126,10 +126,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
                 {
                     port = dataElement.Owner.Owner as PortValue;
                 }
-                var opertationElement = element as OperationValue;
-                if (opertationElement != null)
+                var operationElement = element as OperationValue;
+                if (operationElement != null)
                 {
-                    port = opertationElement.Owner.Owner as PortValue;
+                    port = operationElement.Owner.Owner as PortValue;
                 }
                 if (port != null)
                 {
@@ -207,19 +207,19 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
             bool isLeaf = node.Nodes.Count == 0;
             // For a leaf both flags start false, so the final test excludes it; for an inner node
             // they start true and each child ANDs them down.
-            bool isFalse = !isLeaf;
-            bool isTrue = !isLeaf;
+            bool allChildrenUnchecked = !isLeaf;
+            bool allChildrenChecked = !isLeaf;
             foreach (TreeNode child in node.Nodes)
             {
-                isTrue &= child.Checked;
-                isFalse &= !child.Checked;
-                if(!isTrue && !isFalse)
+                allChildrenChecked &= child.Checked;
+                allChildrenUnchecked &= !child.Checked;
+                if(!allChildrenChecked && !allChildrenUnchecked)
                 {
                     break;
                 }
             }
             bool result = false;
-            if (isTrue)
+            if (allChildrenChecked)
             {
                 foreach (TreeNode child in node.Nodes)
                 {
@@ -230,7 +230,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
                     }
                 }
             }
-            return result || (!isLeaf && !isTrue && !isFalse);
+            return result || (!isLeaf && !allChildrenChecked && !allChildrenUnchecked);
         }
 
         /// <summary>
@@ -264,31 +264,31 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         }
         
         /// <summary>
-        /// Post-order. A node whose element is in previousInter is checked with its whole subtree.
+        /// Post-order. A node whose element is in previousInterfaces is checked with its whole subtree.
         /// Any other node is processed recursively first and then checked if at least one child
         /// ended up checked. Every node's Tag must be a TreeNodeTag, or the cast throws. Checked
         /// set here is ignored by FilteredTreeControl_AfterCheck, so parent state is computed here.
         /// </summary>
-        private void CheckInterfaceNodes(TreeNodeCollection nodes, List<InterfaceType> previousInter)
+        private void CheckInterfaceNodes(TreeNodeCollection nodes, List<InterfaceType> previousInterfaces)
         {
             if (nodes != null && nodes.Count > 0)
             {
-                foreach (TreeNode childnode in nodes)
+                foreach (TreeNode childNode in nodes)
                 {
-                    if (previousInter.Contains<object>(((TreeNodeTag)childnode.Tag).Element))
+                    if (previousInterfaces.Contains<object>(((TreeNodeTag)childNode.Tag).Element))
                     {
-                        CheckAllChildNodes(childnode.Nodes, true);
-                        childnode.Checked = true;
+                        CheckAllChildNodes(childNode.Nodes, true);
+                        childNode.Checked = true;
                     }
                     else
                     {
-                        CheckInterfaceNodes(childnode.Nodes, previousInter);
+                        CheckInterfaceNodes(childNode.Nodes, previousInterfaces);
                         bool checkParent = false;
-                        foreach (TreeNode child in childnode.Nodes)
+                        foreach (TreeNode child in childNode.Nodes)
                         {
                             checkParent |= child.Checked;
                         }
-                        childnode.Checked = checkParent;
+                        childNode.Checked = checkParent;
                     }
                 }
             }
@@ -302,22 +302,22 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         {
             if (nodes != null && nodes.Count > 0)
             {
-                foreach (TreeNode childnode in nodes)
+                foreach (TreeNode childNode in nodes)
                 {
-                    if (previousElements.Contains<object>(((TreeNodeTag)childnode.Tag).Element))
+                    if (previousElements.Contains<object>(((TreeNodeTag)childNode.Tag).Element))
                     {
-                        CheckAllChildNodes(childnode.Nodes, true);
-                        childnode.Checked = true;
+                        CheckAllChildNodes(childNode.Nodes, true);
+                        childNode.Checked = true;
                     }
                     else
                     {
-                        CheckElementNodes(childnode.Nodes, previousElements);
+                        CheckElementNodes(childNode.Nodes, previousElements);
                         bool checkParent = false;
-                        foreach (TreeNode child in childnode.Nodes)
+                        foreach (TreeNode child in childNode.Nodes)
                         {
                             checkParent |= child.Checked;
                         }
-                        childnode.Checked = checkParent;
+                        childNode.Checked = checkParent;
                     }
                 }
             }
@@ -327,10 +327,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         {
             if (nodes != null && nodes.Count > 0)
             {
-                foreach (TreeNode childnode in nodes)
+                foreach (TreeNode childNode in nodes)
                 {
-                    childnode.Checked = check;
-                    CheckAllChildNodes(childnode.Nodes, check);
+                    childNode.Checked = check;
+                    CheckAllChildNodes(childNode.Nodes, check);
                 }
             }
         }
@@ -343,12 +343,12 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         {
             if (parentNode != null)
             {
-                bool check = false;
+                bool anyChildChecked = false;
                 foreach (TreeNode child in parentNode.Nodes)
                 {
-                    check |= child.Checked;
+                    anyChildChecked |= child.Checked;
                 }
-                parentNode.Checked = check;
+                parentNode.Checked = anyChildChecked;
                 CheckParentNode(parentNode.Parent);
             }
         }
@@ -356,7 +356,6 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         private List<IBaseElement> GetAllCheckedLeafElements(TreeNode node)
         {
             List<IBaseElement> result = new List<IBaseElement>();
-            result.Clear();
             if (node != null)
             {
                 var leafNodes = GetAllCheckedLeafNodes(node);
@@ -378,7 +377,6 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         private IEnumerable<TreeNode> GetAllCheckedLeafNodes(TreeNode node)
         {
             List<TreeNode> result = new List<TreeNode>();
-            result.Clear();
             if (node != null)
             {
                 if (node.Nodes != null && node.Nodes.Count > 0)
@@ -388,7 +386,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
                         result.AddRange(GetAllCheckedLeafNodes(childNode));
                     }
                 }
-                else if (node.Checked == true)
+                else if (node.Checked)
                 {
                     result.Add(node);
                 }
@@ -439,7 +437,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
                                 }
                                 else if (element is OperationArgumentValue)
                                 {
-                                    selectedElements.Add((IBaseElement) element.Owner);
+                                    selectedElements.Add(element.Owner);
                                 }
                             }
                         }
@@ -590,7 +588,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
             this.panel2 = new Panel();
             this.tabControlWizard = new TabControl();
             this.tabPage1 = new TabPage();
-            this.labelSelectInteracesText = new Label();
+            this.labelSelectInterfacesText = new Label();
             this.filteredTree_Interfaces = new FilteredTreeControl();
             this.tabPage2 = new TabPage();
             this.labelSelectElementsText = new Label();
@@ -705,7 +703,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
             // 
             // tabPage1
             // 
-            this.tabPage1.Controls.Add(this.labelSelectInteracesText);
+            this.tabPage1.Controls.Add(this.labelSelectInterfacesText);
             this.tabPage1.Controls.Add(this.filteredTree_Interfaces);
             this.tabPage1.Location = new Point(4, 5);
             this.tabPage1.Name = "tabPage1";
@@ -715,14 +713,14 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
             this.tabPage1.Text = "tabPage1";
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
-            // labelSelectInteracesText
+            // labelSelectInterfacesText
             // 
-            this.labelSelectInteracesText.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.labelSelectInteracesText.Location = new Point(0, 0);
-            this.labelSelectInteracesText.Name = "labelSelectInteracesText";
-            this.labelSelectInteracesText.Size = new Size(494, 35);
-            this.labelSelectInteracesText.TabIndex = 7;
-            this.labelSelectInteracesText.Text = "Select the interfaces of those elements you wish to use with IO hardware abstraction.";
+            this.labelSelectInterfacesText.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.labelSelectInterfacesText.Location = new Point(0, 0);
+            this.labelSelectInterfacesText.Name = "labelSelectInterfacesText";
+            this.labelSelectInterfacesText.Size = new Size(494, 35);
+            this.labelSelectInterfacesText.TabIndex = 7;
+            this.labelSelectInterfacesText.Text = "Select the interfaces of those elements you wish to use with IO hardware abstraction.";
             // 
             // filteredTree_Interfaces
             // 
@@ -827,7 +825,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb.Presentation
         private TabPage tabPage2;
         private Label labelSelectElementsText;
         private FilteredTreeControl filteredTree_Ports;
-        private Label labelSelectInteracesText;
+        private Label labelSelectInterfacesText;
         private FilteredTreeControl filteredTree_Interfaces;
         private Button buttonHelp;
         private IContainer components;
