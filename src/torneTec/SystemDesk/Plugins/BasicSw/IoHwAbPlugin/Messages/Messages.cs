@@ -878,12 +878,12 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         /// <summary>
         /// Constructor.
         /// </summary>
-        public ErrTaskMapping(object taskName, string tasklink, string runnableName)
+        public ErrTaskMapping(object taskName, string taskLink, string runnableName)
             : base(Severity.Error)
         {
             // The task gets a link, but the runnable is passed as plain text with no link.
             Initialize();
-            AddParameter(taskName.ToString(), tasklink);
+            AddParameter(taskName.ToString(), taskLink);
             AddParameter(runnableName);
         }
 
@@ -1105,13 +1105,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         /// <summary>
         /// Constructor.
         /// </summary>
-        public ErrPlatformtypeNotFound(string basetypename, string signalname)
+        public ErrPlatformtypeNotFound(string baseTypeName, string signalName)
             : base(Severity.Error)
         {
             // Neither name has a link, and the basetype comes first, then the signal.
             Initialize();
-            AddParameter(basetypename);
-            AddParameter(signalname);
+            AddParameter(baseTypeName);
+            AddParameter(signalName);
         }
 
         /// <summary>
@@ -1139,13 +1139,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         /// <summary>
         /// Constructor.
         /// </summary>
-        public ErrSampleTimeGreaterThanAge(object function, string linkFunc, object signal, string linkSig)
+        public ErrSampleTimeGreaterThanAge(object function, string linkFunction, object signal, string linkSignal)
             : base( Severity.Error )
         {
             // The function comes before the signal, matching the typed overload.
             Initialize();
-            AddParameter(function.ToString(), linkFunc);
-            AddParameter(signal.ToString(), linkSig);
+            AddParameter(function.ToString(), linkFunction);
+            AddParameter(signal.ToString(), linkSignal);
         }
 
         /// <summary>
@@ -1218,7 +1218,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         /// <summary>
         /// Constructor.
         /// </summary>
-        public WarnAgeIsZero(object signal, string linkSignal,double sampletime, object function, string linkFunction)
+        public WarnAgeIsZero(object signal, string linkSignal,double sampleTime, object function, string linkFunction)
             : base(Severity.Warning)
         {
             // The parameter order is signal, sample time, then function, the same in both
@@ -1227,7 +1227,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
             AddParameter(signal.ToString(), linkSignal);
             // This overload formats the sample time with the current culture, unlike the typed
             // overload, so the same value can read differently.
-            AddParameter(sampletime.ToString());
+            AddParameter(sampleTime.ToString());
             AddParameter(function.ToString(), linkFunction);
         }
 
@@ -1247,7 +1247,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         /// The typed overload takes an ISenderReceiver, not the general IModuleContainer that the
         /// other signal overloads use.
         /// </summary>
-        public WarnAgeIsZero( ISenderReceiver signal, double sampletime, IIoHwAbSampleFunction function )
+        public WarnAgeIsZero( ISenderReceiver signal, double sampleTime, IIoHwAbSampleFunction function )
             : base( Severity.Warning )
         {
             Initialize();
@@ -1256,7 +1256,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
             AddParameter( signal.GetName(), torneTec.SystemDesk.Libraries.BSWPluginBase.MessageLinkHelper.GenerateMessageLink( signal ) );
             // The invariant culture always gives a period as decimal separator, for example 0.01,
             // whatever the user's settings.
-            AddParameter( sampletime.ToString( CultureInfo.InvariantCulture ) );
+            AddParameter( sampleTime.ToString( CultureInfo.InvariantCulture ) );
             AddParameter( function.GetName(), torneTec.SystemDesk.Libraries.BSWPluginBase.MessageLinkHelper.GenerateMessageLink( function ) );
         }
     }
@@ -1412,13 +1412,13 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         /// <summary>
         /// Constructor.
         /// </summary>
-        public ErrMissingRunnableForSampleFunction(object sampleFunction, string linkToSamplefunction, object atomicSwc, string linkToAswc)
+        public ErrMissingRunnableForSampleFunction(object sampleFunction, string linkToSampleFunction, object atomicSwc, string linkToAswc)
             : base(Severity.Error)
         {
             // The sample function comes first and the component second, the same in both
             // overloads.
             Initialize();
-            AddParameter(sampleFunction.ToString(), linkToSamplefunction);
+            AddParameter(sampleFunction.ToString(), linkToSampleFunction);
             AddParameter(atomicSwc.ToString(), linkToAswc);
         }
 
@@ -1729,12 +1729,12 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAbPlugin.Messages
         /// <summary>
         /// The caller gives both the text and the link, so they can point to different places.
         /// </summary>
-        public InfoFileStorage(object directory, string dirlink)
+        public InfoFileStorage(object directory, string dirLink)
             : base(Severity.Info)
         {
             Initialize();
 
-            AddParameter(directory.ToString(), dirlink);
+            AddParameter(directory.ToString(), dirLink);
         }
 
         /// <summary>
