@@ -72,7 +72,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         /// <param name="iohw">The I/O HW Abstraction to work on.</param>
         /// <param name="moduleConfig">The module configuration of the BSW module.</param>
         /// <param name="args">Data elements from the provided AR port interfaces of the ExecutionManager ((a specialized) SERVICE-SW-COMPONENT-TYPE,
-        /// identified by it's ROLE).</param>
+        /// identified by its ROLE).</param>
         /// <returns>A reference to the updated I/O HW Abstraction container.</returns>
         public static IIoHwAb GenerateOrUpdateSignals(PluginMessageMode messageMode, IIoHwAb iohw, IModuleConfiguration moduleConfig, object args = null)
         {
@@ -126,7 +126,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         /// Entry point for creating the I/O HW Abstraction Atomic SW Component container.
         /// </summary>
         /// <param name="messageMode">Mode for message handling (<see cref="torneTec.CmnEcuConfigBaseServices.PluginMessageMode"/>).</param>
-        /// <param name="iohw">The I/O HW Abstraction fo generate the Atomic SW Component for.</param>
+        /// <param name="iohw">The I/O HW Abstraction to generate the Atomic SW Component for.</param>
         /// <param name="moduleConfig">The module configuration of the BSW module.</param>
         /// <returns>A reference to the updated I/O HW Abstraction container.</returns>
         public static IIoHwAb GenerateAbstractionComponent(PluginMessageMode messageMode, IIoHwAb iohw, IModuleConfiguration moduleConfig)
@@ -186,7 +186,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         /// <param name="rte">The associated RTE container</param>
         /// <param name="ios">The associated OS container</param>
         /// <remarks>The data from the provided AR port interfaces of the ExecutionManager ((a specialized) SERVICE-SW-COMPONENT-TYPE,
-        /// identified by it's ROLE). is collected</remarks>
+        /// identified by its ROLE). is collected</remarks>
         public IoHwAbConfigGenerator(IIoHwAb iohw, IModuleConfiguration moduleConfig, PluginMessageMode messageMode, IRte rte = null, IOs ios = null)
         {
             this.messageMode = messageMode;
@@ -201,7 +201,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         }
 
         /// <summary>
-        ///  Initialize AuotmationHelpers
+        ///  Initialize AutomationHelpers
         /// </summary>
         /// <returns>Success</returns>
         private bool InitializeAutomationVars(IModuleConfiguration moduleConfig)
@@ -1093,7 +1093,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         /// checks whether a signal group with the specified group name exists, searching by reference as well as by name comparison
         /// </summary>
         /// <param name="groupName">the specified signal group name</param>
-        /// <param name="group">the sgnal group out parameter</param>
+        /// <param name="group">the signal group out parameter</param>
         /// <returns>true if the signal group exists, false otherwise</returns>
         private bool SignalGroupExists(string groupName, out IIoHwAbSignalGroup group)
         {
@@ -2120,10 +2120,10 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
                 }
                 else if (item.Age == 0)
                 {
-                    item.SampleFunctionRef = String.Empty; // explicity disable sample function, not necessary
+                    item.SampleFunctionRef = String.Empty; // explicitly disable sample function, not necessary
                     string runnableName = item.GetName();
 
-                    // determine max acessor prio
+                    // determine max accessor prio
                     long maxPrio = 0;
                     foreach (string operationRef in item.OperationRef)
                     {
@@ -2205,7 +2205,7 @@ namespace torneTec.SystemDesk.Plugins.BasicSw.IoHwAb
         /// <summary>
         /// if the runnable maps to a OS task
         /// the SW component's internal behavior does not reference the task any more
-        /// therefore the OS task is remvoed from the OS object, too)
+        /// therefore the OS task is removed from the OS object, too)
         /// </summary>
         private void RemoveUnusedTasks(IImplementationValue impl)
         {
